@@ -1,0 +1,110 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class malegenerate : MonoBehaviour {
+
+    bool GasOn;
+    float LastCarZ = 0;
+
+
+    void Start()
+    {
+		
+
+
+
+    }
+		
+    void Update()
+    {
+        generatetraffic();
+        foreach (Touch touch in Input.touches)
+        {
+            if (touch.phase == TouchPhase.Began)
+            {
+                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                RaycastHit hit;
+                if (Physics.Raycast(ray, out hit))
+                {
+
+                    // Only objects tagged man respond. A tap swaps to the hurry clip, starts the
+                    // voice and raises speed from 0.3 to 1.1.
+                    if (hit.transform.gameObject.tag == "man")
+                    {
+                        GameObject man = hit.transform.gameObject;
+                        WanderMale prova = man.GetComponent<WanderMale>() as WanderMale;
+                        man.GetComponent<Animation>().Play("Take 002");
+                        GameObject soundGameObject = GameObject.Find("forSound");
+                        BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
+                        script.manvoiceon();
+                        man.GetComponent<Animation>().Stop("Take 001");
+                        prova.speed = 1.1f;
+                    }
+
+
+                }
+            }
+        }
+
+    }
+    void generatetraffic()
+    {
+
+        foreach (GameObject tmpEnemy in GameObject.FindGameObjectsWithTag("man"))
+        {
+            LastCarZ = this.transform.position.z;
+            // Past z 180, the first object tagged man gets its walk clip and speed 0.3 back, and
+            // each looped object returns to the start unrotated.
+            if (LastCarZ > 180)
+            {
+                GameObject man = GameObject.FindWithTag("man");
+                WanderMale prova = man.GetComponent<WanderMale>() as WanderMale;
+                man.GetComponent<Animation>().Stop("Take 002");
+                man.GetComponent<Animation>().Play("Take 001");
+                GameObject soundGameObject = GameObject.Find("forSound");
+                BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
+                script.manvoiceoff();
+                prova.speed = 0.3f;
+                tmpEnemy.transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+                GasOn = false;
+                tmpEnemy.transform.position = new Vector3(-12.7f, 47.52f, 141f);
+            }
+        }
+    }
+    void OnCollisionEnter(Collision col)
+    {
+		GameObject enemyGameObject19 = GameObject.Find("forAdd");
+		GoogleMobileAdsDemoScript enemyScript19 = enemyGameObject19.GetComponent<GoogleMobileAdsDemoScript>() as GoogleMobileAdsDemoScript;
+		// The ad shows on any collision, but only the vehicle tags below end the run.
+		enemyScript19.showI ();
+        GameObject leftGO = GameObject.Find("Main Camera");
+        drive enemyScript = leftGO.GetComponent<drive>() as drive;
+        timer enemyScript2 = leftGO.GetComponent<timer>() as timer;
+
+
+        if (col.gameObject.tag == "cartoon-90" || col.gameObject.tag == "cartoon90" || col.gameObject.tag == "toontruck0" || col.gameObject.tag == "toontruck_90" || col.gameObject.tag == "toontruck90"
+        || col.gameObject.tag == "toontruck180")
+        {
+            enemyScript.main.enabled = false;
+            enemyScript.killman.enabled = true;
+            // Score is the timer count times 100, so 7 shows as 700.
+            int a = enemyScript2.a * 100;
+            Text yourscore = enemyScript.manyourscore;
+            yourscore.text = a.ToString();
+
+            // GetFloat gives 0 when nothing is saved, so the first positive score is stored. A tie
+            // keeps the old value.
+            float hsl = PlayerPrefs.GetFloat("highScore");
+            if (hsl < a)
+            {
+                PlayerPrefs.SetFloat("highScore", a);
+            }
+
+            float x = PlayerPrefs.GetFloat("highScore");
+            enemyScript.manhighscore.text = x.ToString("0");
+            // This zeroes deltaTime and holds WaitForSeconds, so every walker stops.
+            Time.timeScale = 0;
+        }
+
+    }
+}

@@ -1,0 +1,164 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Car tagged "right1" driving toward -x with Rigidbody physics.
+/// </summary>
+public class mode1_90minus : MonoBehaviour {
+	
+	public Rigidbody rb;
+	private float MySpeed ;
+	public float MinSpeed;
+	private float SpeedLimit;
+	private bool GasOn;
+	private float LastCarZ;
+	private bool abc;
+	private int count;
+	public int p;
+	public ParticleSystem dhuvado;
+	
+	void Start () {
+		
+		MinSpeed = 1f;
+		SpeedLimit = 150f;
+		
+	}
+	void Update () {
+		GameObject m = GameObject.Find ("Main Camera");
+		drive score = m.GetComponent<drive>();
+		generatetraffic ();
+		
+		
+		
+		foreach (Touch touch in Input.touches) {
+			
+			// Only one boost until the reset clears p.
+			if(p == 0){
+				
+				if(touch.phase == TouchPhase.Began){
+					
+					
+					
+					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					RaycastHit hit;
+					
+					if(Physics.Raycast (ray, out hit)){
+						if(hit.transform.gameObject.tag == "right1"){
+							
+							GameObject obj = GameObject.Find ("forSound");
+							BGSound gm = obj.GetComponent<BGSound>();
+							gm.texi2play();
+							// One crossing per boosted tap.
+							score.no = score.no+1;
+							
+							GasOn = true;
+							dhuvado.Play();
+							p = 1;
+						}
+					}
+					
+					
+				}
+			}
+		}
+		
+		score.aaa.text = score.no.ToString(); 
+		
+		// Saves the count for the menu's 50-crossing unlock.
+		PlayerPrefs.SetInt("cc",score.no);
+		
+		
+		MySpeed = rb.velocity.magnitude;
+		
+		if(GasOn || Input.GetKey("up")){
+			
+			// Compounds 0.9% a frame while boosted, so speed rises faster at higher frame rates.
+			rb.velocity = rb.velocity * 1.009f ;
+			
+			
+		}
+		
+		else{
+			
+			{
+				// Clamps to MinSpeed along the current heading when not boosted.
+				rb.velocity = rb.velocity.normalized * MinSpeed;
+				
+			}
+			
+		}
+		// The constant push is toward -x, this lane's direction of travel.
+		Vector3 pq=new Vector3(-10,0,0);
+		
+		rb.AddForce(pq);
+	}
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.gameObject.tag == "box2"){
+			abc = true;
+			Debug.Log ("triggere enter");
+		}
+	}
+	void OnTriggerExit(Collider other)
+	{
+		if(other.gameObject.tag == "box2"){
+			abc = false;
+			Debug.Log ("triggere leave");
+		}
+	}
+	
+	private void generatetraffic(){
+		GameObject[] traffics = GameObject.FindGameObjectsWithTag("right1");
+		
+		foreach(GameObject traffic in traffics){
+			// Uses x, since this lane runs along x.
+			LastCarZ = this.transform.position.x;
+			// Below x 15 the car returns to x 40; the rotation is left unchanged.
+			if(LastCarZ < 15){
+				GasOn = false;
+				dhuvado.Stop ();
+				p = 0;
+				traffic.transform.position = new Vector3(40,47.8f,173.2f);
+				GameObject obj = GameObject.Find ("forSound");
+				BGSound gm = obj.GetComponent<BGSound>();
+				gm.texi1play();
+			}
+		}
+	}
+	
+	void OnCollisionEnter(Collision col){
+		GameObject addobj = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		// Shown on every collision, before the zone check.
+		da.showI();
+		if(abc){
+			GameObject m = GameObject.Find ("Main Camera");
+			drive kil = m.GetComponent<drive>();
+			timer s = m.GetComponent<timer>();
+			
+			if(col.gameObject.tag == "Enemy1" || col.gameObject.tag == "left1" || col.gameObject.tag == "forward1" || col.gameObject.tag == "forward2" ||col.gameObject.tag == "Enemy2" || col.gameObject.tag == "left2"  || col.gameObject.tag == "right2"){
+				kil.main.enabled = false;
+				kil.Gameover.enabled = true;
+				// The score is s.a times 100.
+				int yourscore = s.a*100;
+				Text yourscore1 = kil.yourscore;
+				yourscore1.text = yourscore.ToString();
+				// Reads 0 when no best score has been saved.
+				float highscore = PlayerPrefs.GetFloat("highScore");
+				if(highscore< yourscore)
+				{
+					PlayerPrefs.SetFloat("highScore", yourscore);
+				}
+				float highscore1 = PlayerPrefs.GetFloat("highScore");
+				kil.highscore.text = highscore1.ToString("0");
+				
+				
+				// Time.timeScale 0 stops the game behind the game-over panel.
+				Time.timeScale = 0;
+				
+				
+			}
+		}
+	}
+	
+}

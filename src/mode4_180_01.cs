@@ -1,0 +1,161 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Drives the car tagged m4car2180 along -z in the second junction; a second lane heading the same
+/// way as m4car180.
+/// </summary>
+public class mode4_180_01 : MonoBehaviour
+{
+    public Rigidbody rb;
+    float MySpeed;
+    public float MinSpeed;
+    float SpeedLimit;
+    bool GasOn, abc;
+    public int p;
+    float LastCarZ;
+    public ParticleSystem dhuvado;
+
+    // Use this for initialization
+    void Start()
+    {
+        MinSpeed = 2;
+        SpeedLimit = 150;
+        dhuvado.Stop();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        GameObject dos = GameObject.Find("Main Camera");
+        drive no = dos.GetComponent<drive>();
+        generatetraffic();
+
+
+        //Handle input for Mobile
+        foreach (Touch touch in Input.touches)
+        {
+            // p gates taps so one boost runs per pass.
+            if (p == 0 && touch.phase == TouchPhase.Began)
+            {
+                // The ray always uses the first touch, even when the loop is visiting a later one.
+                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                RaycastHit hit;
+                if (Physics.Raycast(ray, out hit))
+                {
+                    if (hit.transform.gameObject.tag == "m4car2180")
+                    {
+                        GameObject forSound = GameObject.Find("forSound");
+                        BGSound mySound = forSound.GetComponent<BGSound>();
+                        mySound.texi2play();
+                        GasOn = true;
+                        dhuvado.Play();
+                        p = 1;
+
+                        no.no++;
+                    }
+
+                }
+            }
+        }
+
+        no.aaa.text = no.no.ToString();
+        MySpeed = rb.velocity.magnitude;
+
+        if (GasOn || Input.GetKey("up"))
+        {
+            // Velocity multiplies by 1.009 every frame, e.g. 2 reaches about 3.4 in 60 frames.
+            rb.velocity = rb.velocity * 1.009f;
+        }
+        else
+        {
+            // Cruise holds MinSpeed 2 along the current direction.
+            rb.velocity = rb.velocity.normalized * MinSpeed;
+        }
+
+        Vector3 up = new Vector3(0, 0, -10);
+        rb.AddForce(up);
+
+
+
+
+    }
+
+    /// <summary>
+    /// Below z 152.5 every car with this tag is reset to z 174; the threshold is 1.5 lower than
+    /// m4car180's 154.
+    /// </summary>
+    void generatetraffic()
+    {
+
+        GameObject[] anotherPrefab = GameObject.FindGameObjectsWithTag("m4car2180");
+        foreach (GameObject car in anotherPrefab)
+        {
+            LastCarZ = this.transform.position.z;
+            if (LastCarZ < 152.5f)
+            {
+                car.transform.rotation = Quaternion.Euler(0, 180, 0);
+                GasOn = false;
+                dhuvado.Stop();
+                p = 0;
+                car.transform.position = new Vector3(-14.95f, 47.843f, 174);
+            }
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "box4")
+        {
+            abc = true;
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "box4")
+        {
+            abc = false;
+        }
+    }
+
+
+    /// <summary>
+    /// Any collision shows the ad, inside box4 or not.
+    /// </summary>
+    void OnCollisionEnter(Collision col)
+    {
+        GameObject as1 = GameObject.Find("forAdd");
+        GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
+        OnTrigger.showI();
+
+        if (abc == true)
+        {
+            GameObject work = GameObject.Find("Main Camera");
+            drive mai = work.GetComponent<drive>();
+            timer tim = work.GetComponent<timer>();
+
+            // m4car180 is in this list, so a hit from the same-heading lane ends the game here.
+            if (col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4bus" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90" || col.gameObject.tag == "m4car180")
+            {
+                mai.main.enabled = false;
+                mai.Gameover.enabled = true;
+                // Score is a × 100; the saved best only rises.
+                int total = tim.a * 100;
+                mai.yourscore.text = total.ToString();
+
+                float HighScore = PlayerPrefs.GetFloat("highScore");
+                if (HighScore < total)
+                {
+                    PlayerPrefs.SetFloat("highScore", total);
+                }
+                float scores = PlayerPrefs.GetFloat("highScore");
+                mai.highscore.text = scores.ToString("0");
+
+                // timeScale 0 freezes the game at game over.
+                Time.timeScale = 0;
+            }
+        }
+    }
+
+}

@@ -1,0 +1,157 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Bus for mode 4 that waits at the crossing until tapped, then accelerates and is recycled once it
+/// leaves the road.
+/// </summary>
+public class mode4_90minus : MonoBehaviour {
+    public Rigidbody rb;
+    private float MySpeed;
+    public float MinSpeed;
+    private float SpeedLimit;
+    private bool GasOn;
+    private float LastCarZ;
+    private bool abc;
+    public int p;
+    public ParticleSystem dhuvado;
+    void Start() {
+
+        MinSpeed = 1.0f;
+        SpeedLimit = 150.0f;
+        dhuvado.Stop();
+    }
+    void Update() {
+        GameObject maincam = GameObject.Find("Main Camera");
+        drive x = maincam.GetComponent<drive>();
+        generatetraffic();
+        foreach (Touch touch in Input.touches) {
+            // p acts as a latch: while 0 a tap can launch the bus, and it stays 1 until
+            // generatetraffic resets it, so repeated taps during a run count once.
+            if (p == 0 && touch.phase == TouchPhase.Began) {
+                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                RaycastHit hit;
+                if (Physics.Raycast(ray, out hit) && hit.transform.gameObject.tag == "m4bus") {
+                    GameObject MyForSound = GameObject.Find("forSound");
+                    BGSound MyBGSound = MyForSound.GetComponent<BGSound>();
+                    MyBGSound.texi2play();
+                    GasOn = true;
+                    dhuvado.Play();
+                    p = 1;
+                    // x.no counts launches and is shown in aaa below every frame.
+                    x.no = x.no + 1;
+                }
+            }
+        }
+
+        x.aaa.text = x.no.ToString();
+
+        MySpeed = rb.velocity.magnitude;
+
+        if (GasOn || Input.GetKey("up"))
+        {
+            // Multiplying by 1.009 every frame compounds, so at 60 frames per second speed roughly
+            // grows 1.7 times per second.
+            rb.velocity = rb.velocity * 1.009f;
+
+        }
+        else
+        {
+            // Without gas the speed is forced to MinSpeed in the current direction; a zero
+            // velocity stays zero because normalized of zero is zero.
+            rb.velocity = rb.velocity.normalized * MinSpeed;
+
+        }
+        // A constant push of 10 along negative x, applied every frame whether or not gas is on.
+        Vector3 FrictionForce = new Vector3(-10.0f, 0, 0);
+        rb.AddForce(FrictionForce);
+    }
+    IEnumerator cubee()
+    {
+        yield return new WaitForSeconds(2f);
+        GameObject a = GameObject.Find("Cube2");
+        a.transform.GetComponent<Collider>().isTrigger = true;
+        StopCoroutine(cubee2());
+
+    }
+    IEnumerator cubee2()
+    {
+        yield return new WaitForSeconds(0f);
+        GameObject a = GameObject.Find("Cube2");
+        a.transform.GetComponent<Collider>().isTrigger = false;
+        StopCoroutine(cubee());
+    }
+    void generatetraffic()
+    {
+        foreach (GameObject y in GameObject.FindGameObjectsWithTag("m4bus"))
+        {
+
+            // This reads this bus's own x, not y's, so every tagged m4bus is reset when this one
+            // passes -50.
+            LastCarZ = transform.position.x;
+            if (LastCarZ < -50.0f)
+            {
+                y.transform.rotation = Quaternion.Euler(0f, -90.0f, 0);
+                GasOn = false;
+                dhuvado.Stop();
+                p = 0;
+                // Same spawn point drive.m4buswait uses, so the bus restarts where it first
+                // appeared.
+                y.transform.position = new Vector3(-6.9f, 47.94f, 162.44f);
+                GameObject MyForSound = GameObject.Find("forSound");
+                BGSound MyBGSound = MyForSound.GetComponent<BGSound>();
+                MyBGSound.hornplay();
+            }
+        }
+    }
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "box4")
+        {
+            abc = true;
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "box4")
+        {
+            abc = false;
+        }
+    }
+    void OnCollisionEnter(Collision col)
+    {
+        // An interstitial is requested on every collision, before the crash check below.
+        GameObject forAdd = GameObject.Find("forAdd");
+        GoogleMobileAdsDemoScript MyGoogleMobileAdsDemoScript = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+        MyGoogleMobileAdsDemoScript.showI();
+
+        // abc is true only while inside a box4 trigger, so collisions elsewhere never end the
+        // game.
+        if (abc == true)
+        {
+            GameObject maincam = GameObject.Find("Main Camera");
+            drive scd = maincam.GetComponent<drive>();
+            timer i = maincam.GetComponent<timer>();
+            if (col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4car180" || col.gameObject.tag == "m4car2180" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90")
+            {
+                scd.main.enabled = false;
+                scd.Gameover.enabled = true;
+                // Score is seconds survived times 100, e.g. 37 seconds gives 3700.
+                int totl = i.a * 100;
+                scd.yourscore.text = totl.ToString();
+                float HighScore;
+                HighScore = PlayerPrefs.GetFloat("highScore");
+                // The stored value is only replaced when the new score is higher; a missing key
+                // reads as 0.
+                if (HighScore < totl)
+                {
+                    PlayerPrefs.SetFloat("highScore", totl);
+                }
+                float displayHighScore = PlayerPrefs.GetFloat("highScore");
+                scd.highscore.text = displayHighScore.ToString("0");
+                // Freezing time also stops the timer coroutine, so the score cannot keep rising.
+                Time.timeScale = 0f;
+            }
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Makes tapped pedestrians tagged "mode4girl" hurry across, and ends the round when a tagged
+/// vehicle hits this object.
+/// </summary>
+public class mode4girl : MonoBehaviour {
+
+	private bool GasOn;
+	private float LastCarZ;
+
+	void Start () {
+		
+	}
+	void Update () {
+		generatetraffic ();
+
+		
+		
+		foreach (Touch touch in Input.touches) {
+			
+			if(touch.phase == TouchPhase.Began){
+				
+				
+				
+				// The ray always uses the first touch's position, even while iterating a later
+				// touch that began this frame.
+				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+				RaycastHit hit;
+				
+				if(Physics.Raycast (ray, out hit)){
+					if(hit.transform.gameObject.tag == "mode4girl"){
+						GameObject car = hit.transform.gameObject;
+						Wandergirl2 player = car.GetComponent<Wandergirl2>();
+						// The hurry animation starts before the walk animation stops, so the walk
+						// clip is still stopped even if both were playing.
+						car.GetComponent<Animation>().Play ("Take 002");
+						GameObject obj = GameObject.Find ("forSound");
+						BGSound gm = obj.GetComponent<BGSound>();
+						gm.girlvoiceon();
+						car.GetComponent<Animation>().Stop ("Take 001");
+						// 1.4 is the hurry speed; generatetraffic resets it to 0.5 once the walker
+						// passes z 175.
+						player.speed = 1.4f;
+
+
+						
+						
+					}
+				}
+				
+				
+			}
+		}
+	}
+	
+	private void generatetraffic(){
+		GameObject[] traffics = GameObject.FindGameObjectsWithTag("mode4girl");
+		
+		foreach(GameObject traffic in traffics){
+			// The check uses this object's z, not the looped traffic's, so every "mode4girl"
+			// object is reset together once this one passes 175.
+			LastCarZ = this.transform.position.z;
+			if(LastCarZ > 175){
+				// FindWithTag returns one tagged object, which need not be the same one as
+				// traffic.
+				GameObject car = GameObject.FindWithTag("mode4girl");
+				Wandergirl2 player = car.GetComponent<Wandergirl2>();
+
+				car.GetComponent<Animation>().Stop ("Take 002");
+				car.GetComponent<Animation>().Play ("Take 001");
+				GameObject obj = GameObject.Find ("forSound");
+				BGSound gm = obj.GetComponent<BGSound>();
+				gm.girlvoiceoff();
+				player.speed = 0.5f;
+
+				traffic.transform.rotation = Quaternion.Euler(0,0,0);
+				GasOn = false;
+				// Respawn point at z 155, behind the 175 reset threshold, so the walker crosses
+				// again.
+				traffic.transform.position = new Vector3(-16.23f,47.54f,155);
+			}
+		}
+	}
+	void OnCollisionEnter(Collision col){
+		GameObject addobj = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		da.showI();
+		GameObject m = GameObject.Find ("Main Camera");
+		drive kil = m.GetComponent<drive>();
+		timer s = m.GetComponent<timer>();
+		
+		if(col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4car180" || col.gameObject.tag == "m4bus" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90"){
+			
+			kil.main.enabled = false;
+			kil.killman.enabled = true;
+			// Score is s.a times 100, so an a of 7 shows 700.
+			int yourscore = s.a*100;
+			Text yourscore2 = kil.manyourscore;
+			yourscore2.text = yourscore.ToString();
+			// GetFloat returns 0 for an unset key, so the first positive score becomes the best.
+			float highscore2 = PlayerPrefs.GetFloat("highScore");
+			if(highscore2< yourscore)
+			{
+				PlayerPrefs.SetFloat("highScore", yourscore);
+			}
+			float highscore1 = PlayerPrefs.GetFloat("highScore");
+			kil.manhighscore.text = highscore1.ToString("0");
+			
+			
+			// Freezes physics and scaled time so the round stops behind the game-over panel.
+			Time.timeScale = 0;
+			
+		}
+	}
+
+}
