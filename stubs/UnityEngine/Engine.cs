@@ -12,7 +12,7 @@ namespace UnityEngine
     public static class Engine
     {
         private const float FrameTime = 1f / 60f;
-        internal const float FixedStep = 0.02f;
+        private const float FixedStep = 0.02f;
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -327,7 +327,7 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began, Moved, Stationary, Ended, Canceled
+        Began
     }
 
     public struct Touch

@@ -202,7 +202,6 @@ namespace UnityEngine
     {
         public Vector3 position { get; set; }
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        internal Transform parent;
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 eulerAngles
@@ -223,10 +222,9 @@ namespace UnityEngine
         }
 
         // Positions stay world positions; the child lives and dies with its parent.
-        public void SetParent(Transform p)
+        public void SetParent(Transform parent)
         {
-            parent = p;
-            p.children.Add(this);
+            parent.children.Add(this);
         }
     }
 
