@@ -1,3 +1,5 @@
+using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -280,9 +282,13 @@ public class JobTests
         Assert.DoesNotContain("ad: interstitial shown", bump);
         Assert.StartsWith("scene: play\nmain:", Game.Screen);
 
-        AudioListener.volume = 0.5f;
+        // 1.5 seconds after the request it shows: muted while open, sound back once it closes.
+        var ad = (InterstitialAd)typeof(GoogleMobileAdsDemoScript).GetField("interstitial", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GoogleMobileAdsDemoScript.Instance);
+        float whileOpen = -1;
+        ad.AdOpened += (sender, args) => whileOpen = AudioListener.volume;
         string shown = Game.Then("wait 1");
         Assert.Contains("ad: interstitial shown\nHandleInterstitialOpened event received\nHandleInterstitialClosing event received\nHandleInterstitialClosed event received", shown);
+        Assert.Equal(0, whileOpen);
         Assert.Equal(1, AudioListener.volume);
     }
 
