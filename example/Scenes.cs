@@ -102,6 +102,8 @@ public static class Scenes
                 field.SetValue(round, Prefab(field.Name));
     }
 
+    // The script, the tag it looks for, a body and a box small enough that spawn points 1.5 apart
+    // in one lane don't overlap, and its smoke; walkers also walk, with their clip playing.
     static GameObject Prefab(string field)
     {
         var (script, walk, tag) = field switch
