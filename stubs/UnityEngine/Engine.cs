@@ -72,16 +72,12 @@ namespace UnityEngine
 
         public static void Load(string sceneName)
         {
-            if (!builders.TryGetValue(sceneName, out Action build))
-                throw new ArgumentException("no scene named " + sceneName);
+            Action build = Builder(sceneName);
             foreach (GameObject go in objects.ToArray())
                 if (!go.kept && !go.destroyed)
                     Destroy(go);
             scene = sceneName;
-            List<MonoBehaviour> woken = Waking(build);
-            foreach (MonoBehaviour mb in woken)
-                if (!mb.destroyed)
-                    Call(mb, "Awake");
+            BuildThenWake(build);
         }
 
         // Runs the frames that fill the given seconds of real time.
@@ -165,15 +161,21 @@ namespace UnityEngine
 
         internal static void LoadAtEndOfFrame(string sceneName)
         {
-            if (!builders.ContainsKey(sceneName))
-                throw new ArgumentException("no scene named " + sceneName);
+            Builder(sceneName);
             pendingLoad = sceneName;
+        }
+
+        // An unknown scene name is an error.
+        private static Action Builder(string sceneName)
+        {
+            if (!builders.TryGetValue(sceneName, out Action build))
+                throw new ArgumentException("no scene named " + sceneName);
+            return build;
         }
 
         internal static AsyncOperation LoadLater(string sceneName)
         {
-            if (!builders.ContainsKey(sceneName))
-                throw new ArgumentException("no scene named " + sceneName);
+            Builder(sceneName);
             return pendingAsync = new AsyncOperation { sceneName = sceneName, frame = frameCount };
         }
 
@@ -193,8 +195,8 @@ namespace UnityEngine
             }
         }
 
-        // Collects the behaviours made while building, to wake them once all are built and wired.
-        private static List<MonoBehaviour> Waking(Action build)
+        // Wakes the behaviours made while building once all are built and wired.
+        private static void BuildThenWake(Action build)
         {
             List<MonoBehaviour> outer = waking;
             var list = waking = new List<MonoBehaviour>();
@@ -206,7 +208,9 @@ namespace UnityEngine
             {
                 waking = outer;
             }
-            return list;
+            foreach (MonoBehaviour mb in list)
+                if (!mb.destroyed)
+                    Call(mb, "Awake");
         }
 
         internal static void Added(Component c)
@@ -223,7 +227,7 @@ namespace UnityEngine
         internal static GameObject Clone(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject clone = null;
-            List<MonoBehaviour> woken = Waking(() =>
+            BuildThenWake(() =>
             {
                 clone = new GameObject(original.name + "(Clone)") { tag = original.tag };
                 foreach (Component c in original.components)
@@ -249,9 +253,6 @@ namespace UnityEngine
                 clone.transform.position = position;
                 clone.transform.rotation = rotation;
             });
-            foreach (MonoBehaviour mb in woken)
-                if (!mb.destroyed)
-                    Call(mb, "Awake");
             return clone;
         }
 
