@@ -43,10 +43,13 @@ public class BGSound : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // These keys are reset to 0 on every start, so their values never persist between
-        // launches.
-        PlayerPrefs.SetInt("unlock2", 0);
-        PlayerPrefs.SetInt("coin", 0);
+        // These keys start at 0 on the first launch only, before splas sets "mmmm", so the
+        // unlock and coins persist between launches.
+        if (PlayerPrefs.GetInt("mmmm") == 0)
+        {
+            PlayerPrefs.SetInt("unlock2", 0);
+            PlayerPrefs.SetInt("coin", 0);
+        }
     }
 
     public void playAreaPlay()

@@ -12,7 +12,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     void Start()
     {
-		PlayerPrefs.DeleteAll();
+		// Only the first launch, before splas sets "mmmm", starts from a clean store; later
+		// launches keep the saved settings and progress.
+		if (PlayerPrefs.GetInt ("mmmm") == 0)
+			PlayerPrefs.DeleteAll();
         this.RequestBanner();
         this.RequestInterstitial();
 		this.RequestInterstitialVideo();
@@ -157,8 +160,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     private void ShowInterstitial()
     {
-		interstitial.Destroy();
-		this.RequestInterstitial();
+		// An ad that is still loaded is kept and shown; only a used one is replaced.
+		if (!interstitial.IsLoaded())
+		{
+			interstitial.Destroy();
+			this.RequestInterstitial();
+		}
 		StartCoroutine (addIntertioal ());
     }
 
@@ -175,8 +182,11 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	}
 	private void ShowInterstitialVideo()
 	{
-		interstitialVideo.Destroy();
-		this.RequestInterstitialVideo();
+		if (!interstitialVideo.IsLoaded())
+		{
+			interstitialVideo.Destroy();
+			this.RequestInterstitialVideo();
+		}
 		StartCoroutine (addIntertioalVideo ());
 	}
 

@@ -183,7 +183,7 @@ public class splas : MonoBehaviour {
 			
 			
 			SoundObject.backgrndOff();
-			SoundObject.playAreaPlay();
+			SoundObject.playAreaStop();
 
 		}
 	}

@@ -20,7 +20,20 @@ static class Game
     /// </summary>
     public static string Launch(params string[] commands)
     {
-        Engine.Reset();
+        return Start(false, commands);
+    }
+
+    /// <summary>
+    /// Quits and launches the game again: what it stored stays, as on a phone.
+    /// </summary>
+    public static string Relaunch(params string[] commands)
+    {
+        return Start(true, commands);
+    }
+
+    static string Start(bool keepSettings, string[] commands)
+    {
+        Engine.Reset(keepSettings);
         output = new StringWriter();
         Console.SetOut(output);
         Program.Start();

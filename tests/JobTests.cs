@@ -44,8 +44,11 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt("CityTruck_Music"));
         Assert.False(Game.Find<AudioSource>("backgrnd").isPlaying);
 
-        // The choice holds on the menu shown again and in play: no menu music, no round music.
-        string later = Game.Then("click settingclose", "click play", "click back", "click setting");
+        // The choice holds after a new launch, on the menu shown again and in play: no menu
+        // music, no round music.
+        string later = Game.Relaunch("click setting");
+        Assert.Contains("M_on_img=hidden", Game.Screen);
+        later += Game.Then("click settingclose", "click play", "click back", "click setting");
         Assert.Contains("M_on_img=hidden", Game.Screen);
         later += Game.Then("click settingclose", "click play", "click mode1", "wait 0.1");
         Assert.DoesNotContain("sound: backgrnd", later);
@@ -93,7 +96,8 @@ public class JobTests
     [Fact]
     public void Exit()
     {
-        string exit = Game.Launch("click exit");
+        // The interstitial loaded at launch is used on the way back from the level menu.
+        string exit = Game.Launch("click play", "click back", "wait 1.5", "click exit");
         Assert.Contains("ad: interstitial destroyed\nad: interstitial created", exit);
         Assert.EndsWith("quit", exit.Trim());
         Assert.True(Engine.quit);
@@ -117,6 +121,11 @@ public class JobTests
         Assert.Equal("scene: mode\nlevels: coin=50 lock2=hidden lock3=hidden lock4=hidden", Game.Screen);
         Game.Then("click mode4");
         Assert.Equal("scene: loading\nloading: scrollbar=0", Game.Screen);
+
+        // A later round of one crossing lowers the count; after a new launch they stay open.
+        Game.Then("wait 0.1", "click aaaaa", "click mode1", "wait 1", "tap Enemy1");
+        Game.Relaunch("click play", "click mode2");
+        Assert.Equal("scene: loading\nloading: scrollbar=0", Game.Screen);
     }
 
     [Fact]
@@ -138,8 +147,8 @@ public class JobTests
     public void BackFromLevelMenu()
     {
         string back = Game.Launch("click play", "click back");
-        Assert.Contains("ad: interstitial destroyed\nad: interstitial created", back);
         Assert.Equal("scene: splash\nmain: background=shown button=button", Game.Screen);
+        Assert.Contains("ad: interstitial shown", Game.Then("wait 1.5"));
     }
 
     [Fact]
@@ -261,8 +270,8 @@ public class JobTests
         Assert.Equal("scene: play\nmain: aaa=0 time=00:00", Game.Screen);
         Assert.Equal(1, Time.timeScale);
 
-        string ad = Game.Then("click add");
-        Assert.Contains("ad: interstitial destroyed", ad);
+        string ad = Game.Then("click add", "wait 1.5");
+        Assert.Contains("ad: interstitial shown", ad);
         Assert.False(Game.Find<Button>("ads").interactable || Game.Find<Button>("ads2").interactable);
 
         Game.Then("click aaaaa");
@@ -276,20 +285,27 @@ public class JobTests
     [Fact]
     public void Ads()
     {
-        // A tapped car runs into the one ahead of it, before the crossing: the round goes on.
-        string bump = Game.Round(1, "wait 1", "tap Enemy2", "wait 1");
-        Assert.Contains("ad: interstitial destroyed\nad: interstitial created for unexpected_platform\nad: interstitial requested\nad: interstitial loaded\nHandleInterstitialLoaded event received.", bump);
-        Assert.DoesNotContain("ad: interstitial shown", bump);
-        Assert.StartsWith("scene: play\nmain:", Game.Screen);
-
-        // 1.5 seconds after the request it shows: muted while open, sound back once it closes.
+        // The interstitial loaded at launch is kept when asked for: a tapped car runs into the one
+        // ahead of it, before the crossing, and the round goes on.
+        Game.Round(1);
         var ad = (InterstitialAd)typeof(GoogleMobileAdsDemoScript).GetField("interstitial", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GoogleMobileAdsDemoScript.Instance);
         float whileOpen = -1;
         ad.AdOpened += (sender, args) => whileOpen = AudioListener.volume;
+        string bump = Game.Then("wait 1", "tap Enemy2", "wait 1");
+        Assert.DoesNotContain("ad: interstitial destroyed", bump);
+        Assert.DoesNotContain("ad: interstitial shown", bump);
+        Assert.StartsWith("scene: play\nmain:", Game.Screen);
+
+        // 1.5 seconds after it is asked for it shows: muted while open, sound back once it closes.
         string shown = Game.Then("wait 1");
         Assert.Contains("ad: interstitial shown\nHandleInterstitialOpened event received\nHandleInterstitialClosing event received\nHandleInterstitialClosed event received", shown);
         Assert.Equal(0, whileOpen);
         Assert.Equal(1, AudioListener.volume);
+
+        // The next ask replaces the used one, and shows the new one when loaded.
+        string again = Game.Then("click aaaaa", "click back", "wait 1.5");
+        Assert.Contains("ad: interstitial destroyed\nad: interstitial created for unexpected_platform\nad: interstitial requested\nad: interstitial loaded\nHandleInterstitialLoaded event received.", again);
+        Assert.Contains("ad: interstitial shown", again);
     }
 
     [Fact]

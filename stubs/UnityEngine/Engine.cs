@@ -49,15 +49,17 @@ namespace UnityEngine
             }
         }
 
-        // Clears the world: every object, setting, coroutine and scene.
-        public static void Reset()
+        // Clears the world: every object, coroutine and scene, and every setting unless a relaunch
+        // keeps them.
+        public static void Reset(bool keepSettings = false)
         {
             foreach (GameObject go in objects.ToArray())
                 Destroy(go);
             builders.Clear();
             coroutines.Clear();
             Physics.contacts.Clear();
-            PlayerPrefs.DeleteAll();
+            if (!keepSettings)
+                PlayerPrefs.DeleteAll();
             Random.source = new System.Random(0);
             Time.timeScale = 1;
             AudioListener.volume = 1;
