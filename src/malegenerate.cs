@@ -22,7 +22,7 @@ public class malegenerate : MonoBehaviour {
         {
             if (touch.phase == TouchPhase.Began)
             {
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -53,11 +53,11 @@ public class malegenerate : MonoBehaviour {
         foreach (GameObject tmpEnemy in GameObject.FindGameObjectsWithTag("man"))
         {
             LastCarZ = this.transform.position.z;
-            // Past z 180, the first object tagged man gets its walk clip and speed 0.3 back, and
-            // each looped object returns to the start unrotated.
+            // Past z 180, this walker gets its walk clip and speed 0.3 back and returns to the
+            // start unrotated.
             if (LastCarZ > 180)
             {
-                GameObject man = GameObject.FindWithTag("man");
+                GameObject man = this.gameObject;
                 WanderMale prova = man.GetComponent<WanderMale>() as WanderMale;
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
@@ -65,9 +65,9 @@ public class malegenerate : MonoBehaviour {
                 BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
                 script.manvoiceoff();
                 prova.speed = 0.3f;
-                tmpEnemy.transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+                transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
-                tmpEnemy.transform.position = new Vector3(-12.7f, 47.52f, 141f);
+                transform.position = new Vector3(-12.7f, 47.52f, 141f);
             }
         }
     }

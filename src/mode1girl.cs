@@ -22,7 +22,7 @@ public class mode1girl : MonoBehaviour {
         {
             if (touch.phase == TouchPhase.Began)
             {
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -53,11 +53,11 @@ public class mode1girl : MonoBehaviour {
         foreach (GameObject tmpEnemy in GameObject.FindGameObjectsWithTag("mode1girl"))
         {
             LastCarZ = this.transform.position.z;
-            // Past z 190, the first object tagged mode1girl gets its walk clip and speed 0.3 back,
-            // and each looped object returns to the start unrotated.
+            // Past z 190, this walker gets its walk clip and speed 0.3 back and returns to the
+            // start unrotated.
             if (LastCarZ > 190)
             {
-                GameObject man = GameObject.FindWithTag("mode1girl");
+                GameObject man = this.gameObject;
                 Wandergirl1 prova = man.GetComponent<Wandergirl1>() as Wandergirl1;
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
@@ -65,9 +65,9 @@ public class mode1girl : MonoBehaviour {
                 BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
                 script.girlvoiceoff();
                 prova.speed = 0.3f;
-                tmpEnemy.transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+                transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
-                tmpEnemy.transform.position = new Vector3(31.3f, 47.54f, 163f);
+                transform.position = new Vector3(31.3f, 47.54f, 163f);
             }
         }
     }

@@ -22,7 +22,7 @@ public class mode1man : MonoBehaviour {
         {
             if (touch.phase == TouchPhase.Began)
             {
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -53,11 +53,11 @@ public class mode1man : MonoBehaviour {
         foreach (GameObject tmpEnemy in GameObject.FindGameObjectsWithTag("mode1man"))
         {
             LastCarZ = this.transform.position.z;
-            // Past z 180, the first object tagged mode1man gets its walk clip and speed 0.3 back,
-            // and each looped object returns to the start unrotated.
+            // Past z 180, this walker gets its walk clip and speed 0.3 back and returns to the
+            // start unrotated.
             if (LastCarZ > 180)
             {
-                GameObject man = GameObject.FindWithTag("mode1man");
+                GameObject man = this.gameObject;
                 WanderMale1 prova = man.GetComponent<WanderMale1>() as WanderMale1;
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
@@ -65,9 +65,9 @@ public class mode1man : MonoBehaviour {
                 BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
                 script.manvoiceoff();
                 prova.speed = 0.3f;
-                tmpEnemy.transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+                transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
-                tmpEnemy.transform.position = new Vector3(35.28f, 47.52f, 165f);
+                transform.position = new Vector3(35.28f, 47.52f, 165f);
             }
         }
     }

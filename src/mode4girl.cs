@@ -24,9 +24,8 @@ public class mode4girl : MonoBehaviour {
 				
 				
 				
-				// The ray always uses the first touch's position, even while iterating a later
-				// touch that began this frame.
-				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+				// The ray is cast from the touch that began, whichever finger it is.
+				Ray ray = Camera.main.ScreenPointToRay(touch.position );
 				RaycastHit hit;
 				
 				if(Physics.Raycast (ray, out hit)){
@@ -59,13 +58,10 @@ public class mode4girl : MonoBehaviour {
 		GameObject[] traffics = GameObject.FindGameObjectsWithTag("mode4girl");
 		
 		foreach(GameObject traffic in traffics){
-			// The check uses this object's z, not the looped traffic's, so every "mode4girl"
-			// object is reset together once this one passes 175.
+			// The check uses this object's z, and only this walker is reset once it passes 175.
 			LastCarZ = this.transform.position.z;
 			if(LastCarZ > 175){
-				// FindWithTag returns one tagged object, which need not be the same one as
-				// traffic.
-				GameObject car = GameObject.FindWithTag("mode4girl");
+				GameObject car = this.gameObject;
 				Wandergirl2 player = car.GetComponent<Wandergirl2>();
 
 				car.GetComponent<Animation>().Stop ("Take 002");
@@ -75,11 +71,11 @@ public class mode4girl : MonoBehaviour {
 				gm.girlvoiceoff();
 				player.speed = 0.5f;
 
-				traffic.transform.rotation = Quaternion.Euler(0,0,0);
+				transform.rotation = Quaternion.Euler(0,0,0);
 				GasOn = false;
 				// Respawn point at z 155, behind the 175 reset threshold, so the walker crosses
 				// again.
-				traffic.transform.position = new Vector3(-16.23f,47.54f,155);
+				transform.position = new Vector3(-16.23f,47.54f,155);
 			}
 		}
 	}

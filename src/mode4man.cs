@@ -25,8 +25,8 @@ public class mode4man : MonoBehaviour {
 				
 				
 				
-				// Uses the first touch's position for every began touch in this frame.
-				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+				// Each began touch casts from its own position.
+				Ray ray = Camera.main.ScreenPointToRay(touch.position );
 				RaycastHit hit;
 				
 				if(Physics.Raycast (ray, out hit)){
@@ -55,10 +55,10 @@ public class mode4man : MonoBehaviour {
 		GameObject[] traffics = GameObject.FindGameObjectsWithTag("mode4man");
 		
 		foreach(GameObject traffic in traffics){
-			// Reads this object's z, so all "mode4man" objects reset together once it passes 190.
+			// Reads this object's z; only this walker resets once it passes 190.
 			LastCarZ = this.transform.position.z;
 			if(LastCarZ > 190){
-				GameObject car = GameObject.FindWithTag("mode4man");
+				GameObject car = this.gameObject;
 				WanderMale_90 player = car.GetComponent<WanderMale_90>();
 				car.GetComponent<Animation>().Stop ("Take 002");
 				car.GetComponent<Animation>().Play ("Take 001");
@@ -68,10 +68,10 @@ public class mode4man : MonoBehaviour {
 				player.speed = 0.3f;
 				
 				// A yaw of -90 restores the walker's facing before it is moved back to the start.
-				traffic.transform.rotation = Quaternion.Euler(0,-90,0);
+				transform.rotation = Quaternion.Euler(0,-90,0);
 				GasOn = false;
 				// Start point at z 156, behind the 190 threshold.
-				traffic.transform.position = new Vector3(-12.57f,47.52f,156);
+				transform.position = new Vector3(-12.57f,47.52f,156);
 			}
 		}
 	}
