@@ -41,7 +41,7 @@ public class mode1_0 : MonoBehaviour {
 					
 					
 					
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					Ray ray = Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
 					
 					if(Physics.Raycast (ray, out hit)){
@@ -121,11 +121,11 @@ public class mode1_0 : MonoBehaviour {
 			LastCarZ = this.transform.position.z;
 			// Once past z 178 the car resets to z 158 and its boost and tap lock clear.
 			if(LastCarZ > 178){
-				traffic.transform.rotation = Quaternion.Euler(0,0,0);
+				transform.rotation = Quaternion.Euler(0,0,0);
 				GasOn = false;
 				dhuvado.Stop ();
 				p = 0;
-				traffic.transform.position = new Vector3(33,47.843f,158);
+				transform.position = new Vector3(33,47.843f,158);
 				
 				GameObject obj = GameObject.Find ("forSound");
 				BGSound gm = obj.GetComponent<BGSound>();

@@ -35,7 +35,7 @@ public class mode1_01 : MonoBehaviour {
 					
 					
 					
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					Ray ray = Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
 					
 					if(Physics.Raycast (ray, out hit)){
@@ -109,11 +109,11 @@ public class mode1_01 : MonoBehaviour {
 			// The threshold is 178.5 here against 178 in mode1_0, and the respawn height differs
 			// slightly.
 			if(LastCarZ > 178.5){
-				traffic.transform.rotation = Quaternion.Euler(0,0,0);
+				transform.rotation = Quaternion.Euler(0,0,0);
 				GasOn = false;
 				dhuvado.Stop ();
 				p = 0;
-				traffic.transform.position = new Vector3(33,47.781f,158);
+				transform.position = new Vector3(33,47.781f,158);
 			}
 		}
 	}

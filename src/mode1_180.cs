@@ -34,7 +34,7 @@ public class mode1_180 : MonoBehaviour {
 					
 					
 					
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					Ray ray = Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
 					
 					if(Physics.Raycast (ray, out hit)){
@@ -88,11 +88,11 @@ public class mode1_180 : MonoBehaviour {
 			// Since this car moves toward -z, the reset fires below 161 and returns it to 178.
 			if(LastCarZ < 161){
 				// A yaw of 180 keeps local forward pointing at -z after the respawn.
-				traffic.transform.rotation = Quaternion.Euler(0,180,0);
+				transform.rotation = Quaternion.Euler(0,180,0);
 				GasOn = false;
 				dhuvado.Stop ();
 				p = 0;
-				traffic.transform.position = new Vector3(34,47.815f,178);
+				transform.position = new Vector3(34,47.815f,178);
 				
 			}
 		}

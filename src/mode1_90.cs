@@ -37,7 +37,7 @@ public class mode1_90 : MonoBehaviour {
 					
 					
 					
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					Ray ray = Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
 					
 					if(Physics.Raycast (ray, out hit)){
@@ -95,13 +95,13 @@ public class mode1_90 : MonoBehaviour {
 			LastCarZ = this.transform.position.x;
 			// Past x 41 the car returns to x 17 and faces yaw 90, so forward is +x.
 			if(LastCarZ > 41){
-				traffic.transform.rotation = Quaternion.Euler(0,90,0);
+				transform.rotation = Quaternion.Euler(0,90,0);
 				
 				GasOn = false;
 				dhuvado.Stop ();
 				p = 0;
 				
-				traffic.transform.position = new Vector3(17,47.782f,172);
+				transform.position = new Vector3(17,47.782f,172);
 				
 				GameObject obj = GameObject.Find ("forSound");
 				BGSound gm = obj.GetComponent<BGSound>();

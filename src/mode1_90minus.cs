@@ -39,7 +39,7 @@ public class mode1_90minus : MonoBehaviour {
 					
 					
 					
-					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position );
+					Ray ray = Camera.main.ScreenPointToRay(touch.position );
 					RaycastHit hit;
 					
 					if(Physics.Raycast (ray, out hit)){
@@ -118,7 +118,7 @@ public class mode1_90minus : MonoBehaviour {
 				GasOn = false;
 				dhuvado.Stop ();
 				p = 0;
-				traffic.transform.position = new Vector3(40,47.8f,173.2f);
+				transform.position = new Vector3(40,47.8f,173.2f);
 				GameObject obj = GameObject.Find ("forSound");
 				BGSound gm = obj.GetComponent<BGSound>();
 				gm.texi1play();

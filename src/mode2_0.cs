@@ -78,9 +78,8 @@ public class mode2_0 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 
 
-										// Always casts from the first touch, even when the loop is
-										// looking at a later touch.
-										Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+										// Casts from the touch that began, whichever finger it is.
+										Ray ray = Camera.main.ScreenPointToRay(touch.position);
 										RaycastHit hit;
 
 										if (Physics.Raycast (ray, out hit)&& hit.transform.gameObject.tag == "toontruck0") {
@@ -139,19 +138,19 @@ public class mode2_0 : MonoBehaviour {
 				GameObject[] carsMoving=GameObject.FindGameObjectsWithTag ("toontruck0");
 				foreach (GameObject car in carsMoving) {
 
-						// The threshold is read from this object's position, while every object
-						// with the tag is moved back.
+						// The threshold is read from this object's position, and only this object
+						// is moved back.
 						LastCarZ= this.transform.position.z;
 
 						if (LastCarZ>158) {
-								car.transform.rotation = Quaternion.Euler (0, 0, 0);
+								transform.rotation = Quaternion.Euler (0, 0, 0);
 
 								GasOn = false;
 								dhuvado.Stop();
 								p = 0;
 								// Going back to the start also clears GasOn, so the clamp to
 								// MinSpeed applies again until the next tap.
-								car.transform.position= new Vector3( -13.800f, 47.781f, 139); 
+								transform.position= new Vector3( -13.800f, 47.781f, 139); 
 
 								GameObject bg = GameObject.Find("forSound");
 								BGSound bgs = bg.GetComponent<BGSound>();

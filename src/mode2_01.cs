@@ -66,8 +66,8 @@ public class mode2_01 : MonoBehaviour {
 						if (touch.phase == TouchPhase.Began) {
 
 
-								// Casts from touch 0 whatever touch is being looked at.
-								Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+								// Casts from the touch being looked at.
+								Ray ray = Camera.main.ScreenPointToRay(touch.position);
 								RaycastHit hit;
 
 								if (Physics.Raycast (ray, out hit)&& hit.transform.gameObject.tag == "toontruck20") {
@@ -125,11 +125,11 @@ public class mode2_01 : MonoBehaviour {
 						// reset the vehicle every frame.
 						if (LastCarZ>159.5) {
 
-								car.transform.rotation = Quaternion.Euler (0, 0, 0);
+								transform.rotation = Quaternion.Euler (0, 0, 0);
 			
 								GasOn = false;
 								dhuvado.Stop();
-								car.transform.position= new Vector3( -13.810f, 47.800f, 139); 
+								transform.position= new Vector3( -13.810f, 47.800f, 139); 
 
 								GameObject bg = GameObject.Find("forSound");
 								BGSound bgs = bg.GetComponent<BGSound>();

@@ -74,7 +74,7 @@ public class mode2_180 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 
 
-										Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+										Ray ray = Camera.main.ScreenPointToRay(touch.position);
 										RaycastHit hit;
 
 										if (Physics.Raycast (ray, out hit)&& hit.transform.gameObject.tag == "toontruck180") {
@@ -148,14 +148,14 @@ public class mode2_180 : MonoBehaviour {
 						// has crossed.
 						if (LastCarZ<138) {
 
-								car.transform.rotation = Quaternion.Euler (0, 180, 0);
+								transform.rotation = Quaternion.Euler (0, 180, 0);
 		
 								GasOn = false;
 								dhuvado.Stop();
 								p = 0;
 								// The start z of 159 must stay above 138, or the vehicle resets
 								// every frame.
-								car.transform.position= new Vector3(  -14.900f, 47.815f, 159); 
+								transform.position= new Vector3(  -14.900f, 47.815f, 159); 
 
 								GameObject bg = GameObject.Find("forSound");
 								BGSound bgs = bg.GetComponent<BGSound>();

@@ -63,7 +63,7 @@ public class mode2_90 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 
 
-										Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+										Ray ray = Camera.main.ScreenPointToRay(touch.position);
 										RaycastHit hit;
 
 										if (Physics.Raycast (ray, out hit)&& hit.transform.gameObject.tag == "toontruck90") {
@@ -117,13 +117,13 @@ public class mode2_90 : MonoBehaviour {
 						// The reset line is x = 0. The start x of -23.427 must stay below it.
 						if (LastCarZ>0) {
 
-								car.transform.rotation = Quaternion.Euler (0, 90, 0);
+								transform.rotation = Quaternion.Euler (0, 90, 0);
 
 								GasOn = false;
 								dhuvado.Stop();
 								p = 0;
 								// No horn plays on this reset, unlike the other routes.
-								car.transform.position= new Vector3( -23.427f, 47.940f, 148.037f); 
+								transform.position= new Vector3( -23.427f, 47.940f, 148.037f); 
 
 
 						}

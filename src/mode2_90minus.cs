@@ -64,7 +64,7 @@ public class mode2_90minus : MonoBehaviour {
 						if (touch.phase == TouchPhase.Began) {
 
 
-								Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+								Ray ray = Camera.main.ScreenPointToRay(touch.position);
 								RaycastHit hit;
 
 								if (Physics.Raycast (ray, out hit)&& hit.transform.gameObject.tag == "cartoon-90") {
@@ -145,11 +145,11 @@ public class mode2_90minus : MonoBehaviour {
 			// seconds later.
 			StartCoroutine (cubee2 ());
 
-								car.transform.rotation = Quaternion.Euler (0, -90, 0);
+								transform.rotation = Quaternion.Euler (0, -90, 0);
 
 								GasOn = false;
 								dhuvado.Stop();
-								car.transform.position= new Vector3( -8f, 47.843f, 149.15f); 
+								transform.position= new Vector3( -8f, 47.843f, 149.15f); 
 
 
 				StartCoroutine (cubee ());

@@ -70,7 +70,7 @@ public class mode3_0 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 
 
-										Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+										Ray ray = Camera.main.ScreenPointToRay(touch.position);
 										RaycastHit hit;
 
 										// Only the bus's own tag counts as a hit.
@@ -131,12 +131,12 @@ public class mode3_0 : MonoBehaviour {
 
 						// The start z of 153 must stay below 180 to avoid a reset every frame.
 						if (LastCarZ>180) {
-								car.transform.rotation = Quaternion.Euler (0, 0, 0);
+								transform.rotation = Quaternion.Euler (0, 0, 0);
 
 								GasOn = false;
 								dhuvado.Stop();
 								p = 0;
-								car.transform.position= new Vector3( 9, 47.940f, 153); 
+								transform.position= new Vector3( 9, 47.940f, 153); 
 								GameObject bg = GameObject.Find("forSound");
 								BGSound bgs = bg.GetComponent<BGSound>();
 								bgs.hornplay();

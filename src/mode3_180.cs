@@ -70,7 +70,7 @@ public class mode3_180 : MonoBehaviour {
 								if (touch.phase == TouchPhase.Began) {
 
 
-										Ray ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
+										Ray ray = Camera.main.ScreenPointToRay (touch.position);
 										RaycastHit hit;
 
 										if (Physics.Raycast (ray, out hit) && hit.transform.gameObject.tag == "m3car180") {
@@ -128,12 +128,12 @@ public class mode3_180 : MonoBehaviour {
 
 						// The start z of 175 must stay above 155.
 						if (LastCarZ<155) {
-								car.transform.rotation = Quaternion.Euler (0, 180, 0);
+								transform.rotation = Quaternion.Euler (0, 180, 0);
 
 								GasOn = false;
 								dhuvado.Stop();
 								p = 0;
-								car.transform.position= new Vector3( 10.18f, 47.8f, 175f); 
+								transform.position= new Vector3( 10.18f, 47.8f, 175f); 
 
 								GameObject bg = GameObject.Find("forSound");
 								BGSound bgs = bg.GetComponent<BGSound>();

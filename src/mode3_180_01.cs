@@ -40,8 +40,8 @@ public class mode3_180_01 : MonoBehaviour
             // reset and p returns to 0.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -89,8 +89,7 @@ public class mode3_180_01 : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets every car with this tag, but the test uses this object's own z, so one car past the
-    /// line resets them all.
+    /// Resets this car once its own z is past the line.
     /// </summary>
     void generatetraffic()
     {
@@ -102,11 +101,11 @@ public class mode3_180_01 : MonoBehaviour
             // 175 facing 180 degrees.
             if (LastCarZ < 153.5f)
             {
-                car.transform.rotation = Quaternion.Euler(0, 180, 0);
+                transform.rotation = Quaternion.Euler(0, 180, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(10.18f, 47.8f, 175);
+                transform.position = new Vector3(10.18f, 47.8f, 175);
             }
         }
     }

@@ -37,8 +37,8 @@ public class mode3_90 : MonoBehaviour
             // p blocks repeat taps while the car is accelerating; reset sets it back to 0.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -77,8 +77,7 @@ public class mode3_90 : MonoBehaviour
     }
 
     /// <summary>
-    /// The test uses this object's x, so when this car passes x 21 every car with the tag is moved
-    /// back to x 3.
+    /// The test uses this object's x, so when this car passes x 21 it is moved back to x 3.
     /// </summary>
     void generatetraffic()
     {
@@ -88,11 +87,11 @@ public class mode3_90 : MonoBehaviour
             LastCarZ = this.transform.position.x;
             if (LastCarZ > 21f)
             {
-                car.transform.rotation = Quaternion.Euler(0, 90, 0);
+                transform.rotation = Quaternion.Euler(0, 90, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(3, 47.72f, 162.45f);
+                transform.position = new Vector3(3, 47.72f, 162.45f);
                 GameObject forSound = GameObject.Find("forSound");
                 BGSound mySound = forSound.GetComponent<BGSound>();
                 // Unlike the 180 degree cars, this reset also plays a sound.

@@ -42,8 +42,8 @@ public class mode3_90minus : MonoBehaviour
             // A new tap is accepted only while p is 0, meaning the car is not boosting.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -117,8 +117,8 @@ public class mode3_90minus : MonoBehaviour
 
 
     /// <summary>
-    /// When this car drops below x 3, Cube6 is made solid and every car with the tag returns to x
-    /// 25; 3.5 seconds later Cube6 turns back into a trigger.
+    /// When this car drops below x 3, Cube6 is made solid and the car returns to x 25; 3.5 seconds
+    /// later Cube6 turns back into a trigger.
     /// </summary>
     void generatetraffic()
     {
@@ -129,11 +129,11 @@ public class mode3_90minus : MonoBehaviour
             if (LastCarZ < 3f)
             {
                 StartCoroutine(cubee2());
-                car.transform.rotation = Quaternion.Euler(0, -90, 0);
+                transform.rotation = Quaternion.Euler(0, -90, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(25f, 47.843f, 163.52f);
+                transform.position = new Vector3(25f, 47.843f, 163.52f);
                 StartCoroutine(cubee());
                 GameObject forSound = GameObject.Find("forSound");
                 BGSound mySound = forSound.GetComponent<BGSound>();

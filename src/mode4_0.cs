@@ -39,8 +39,8 @@ public class mode4_0 : MonoBehaviour
             // p stays 1 after a tap until the reset clears it, so one tap is counted per pass.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -102,8 +102,7 @@ public class mode4_0 : MonoBehaviour
     }
 
     /// <summary>
-    /// Past z 173 every m4car0 goes back to z 153.5 with heading 0; the test reads this object's z,
-    /// not each car's.
+    /// Past z 173 this car goes back to z 153.5 with heading 0; the test reads this object's z.
     /// </summary>
     void generatetraffic()
     {
@@ -113,11 +112,11 @@ public class mode4_0 : MonoBehaviour
             LastCarZ = this.transform.position.z;
             if (LastCarZ > 173)
             {
-                car.transform.rotation = Quaternion.Euler(0, 0, 0);
+                transform.rotation = Quaternion.Euler(0, 0, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(-13.83f, 47.8f, 153.5f);
+                transform.position = new Vector3(-13.83f, 47.8f, 153.5f);
                 GameObject forSound = GameObject.Find("forSound");
                 BGSound mySound = forSound.GetComponent<BGSound>();
                 // This reset also plays texi1play.

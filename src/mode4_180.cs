@@ -36,8 +36,8 @@ public class mode4_180 : MonoBehaviour
             // A touch counts only when p is 0; p returns to 0 after the car resets.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -79,8 +79,8 @@ public class mode4_180 : MonoBehaviour
     }
 
     /// <summary>
-    /// Below z 154 every car with this tag is placed back at z 174 facing 180 degrees; the test
-    /// uses this object's z.
+    /// Below z 154 this car is placed back at z 174 facing 180 degrees; the test uses this
+    /// object's z.
     /// </summary>
     void generatetraffic()
     {
@@ -90,11 +90,11 @@ public class mode4_180 : MonoBehaviour
             LastCarZ = this.transform.position.z;
             if (LastCarZ < 154)
             {
-                car.transform.rotation = Quaternion.Euler(0, 180, 0);
+                transform.rotation = Quaternion.Euler(0, 180, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(-14.95f, 47.781f, 174);
+                transform.position = new Vector3(-14.95f, 47.781f, 174);
             }
         }
     }

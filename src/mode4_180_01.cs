@@ -38,8 +38,8 @@ public class mode4_180_01 : MonoBehaviour
             // p gates taps so one boost runs per pass.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -82,7 +82,7 @@ public class mode4_180_01 : MonoBehaviour
     }
 
     /// <summary>
-    /// Below z 152.5 every car with this tag is reset to z 174; the threshold is 1.5 lower than
+    /// Below z 152.5 this car is reset to z 174; the threshold is 1.5 lower than
     /// m4car180's 154.
     /// </summary>
     void generatetraffic()
@@ -94,11 +94,11 @@ public class mode4_180_01 : MonoBehaviour
             LastCarZ = this.transform.position.z;
             if (LastCarZ < 152.5f)
             {
-                car.transform.rotation = Quaternion.Euler(0, 180, 0);
+                transform.rotation = Quaternion.Euler(0, 180, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(-14.95f, 47.843f, 174);
+                transform.position = new Vector3(-14.95f, 47.843f, 174);
             }
         }
     }

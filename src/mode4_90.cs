@@ -39,8 +39,8 @@ public class mode4_90 : MonoBehaviour
             // Taps are ignored while p is 1, until the reset sets it back to 0.
             if (p == 0 && touch.phase == TouchPhase.Began)
             {
-                // The ray always uses the first touch, even when the loop is visiting a later one.
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                // The ray is cast from the touch the loop is visiting.
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
@@ -101,7 +101,7 @@ public class mode4_90 : MonoBehaviour
 
 
     /// <summary>
-    /// Once this car passes x -9, every car with the tag returns to x -30 facing 90 degrees.
+    /// Once this car passes x -9, it returns to x -30 facing 90 degrees.
     /// </summary>
     void generatetraffic()
     {
@@ -111,11 +111,11 @@ public class mode4_90 : MonoBehaviour
             LastCarZ = this.transform.position.x;
             if (LastCarZ > -9)
             {
-                car.transform.rotation = Quaternion.Euler(0, 90, 0);
+                transform.rotation = Quaternion.Euler(0, 90, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
-                car.transform.position = new Vector3(-30f, 47.815f, 163.54f);
+                transform.position = new Vector3(-30f, 47.815f, 163.54f);
             }
         }
     }

@@ -29,7 +29,7 @@ public class mode4_90minus : MonoBehaviour {
             // p acts as a latch: while 0 a tap can launch the bus, and it stays 1 until
             // generatetraffic resets it, so repeated taps during a run count once.
             if (p == 0 && touch.phase == TouchPhase.Began) {
-                Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit) && hit.transform.gameObject.tag == "m4bus") {
                     GameObject MyForSound = GameObject.Find("forSound");
@@ -86,18 +86,17 @@ public class mode4_90minus : MonoBehaviour {
         foreach (GameObject y in GameObject.FindGameObjectsWithTag("m4bus"))
         {
 
-            // This reads this bus's own x, not y's, so every tagged m4bus is reset when this one
-            // passes -50.
+            // This reads this bus's own x, and only this bus is reset when it passes -50.
             LastCarZ = transform.position.x;
             if (LastCarZ < -50.0f)
             {
-                y.transform.rotation = Quaternion.Euler(0f, -90.0f, 0);
+                transform.rotation = Quaternion.Euler(0f, -90.0f, 0);
                 GasOn = false;
                 dhuvado.Stop();
                 p = 0;
                 // Same spawn point drive.m4buswait uses, so the bus restarts where it first
                 // appeared.
-                y.transform.position = new Vector3(-6.9f, 47.94f, 162.44f);
+                transform.position = new Vector3(-6.9f, 47.94f, 162.44f);
                 GameObject MyForSound = GameObject.Find("forSound");
                 BGSound MyBGSound = MyForSound.GetComponent<BGSound>();
                 MyBGSound.hornplay();

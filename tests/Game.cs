@@ -64,6 +64,17 @@ static class Game
         return output.ToString().Substring(from);
     }
 
+    /// <summary>
+    /// Taps where the first object with the tag shows, with a second finger while the first rests
+    /// on the screen's corner.
+    /// </summary>
+    public static void SecondFingerTap(string tag)
+    {
+        Vector3 point = Camera.main.WorldToScreenPoint(GameObject.FindWithTag(tag).transform.position);
+        Engine.Touch(new Vector2(point.x, point.y), new Vector2(0, 0));
+        Engine.Frame();
+    }
+
     public static string Screen
     {
         get { return Program.Screen(); }

@@ -196,6 +196,14 @@ public class JobTests
         float enemy2 = Game.Speed("Enemy2"), right1 = Game.Speed("right1");
         Game.Then("hold up 0.5");
         Assert.True(Game.Speed("Enemy2") > 1.5f * enemy2 && Game.Speed("right1") > 1.5f * right1);
+
+        // A tap by a second finger, while the first rests on the screen, counts as well.
+        foreach (var (mode, wait, tag) in new[] { (2, "wait 1", "toontruck180"), (2, "wait 1", "cartoon-90"), (2, "wait 10.1", "toontruck90"), (4, "wait 1", "m4car180"), (4, "wait 1", "m4car2180"), (4, "wait 1", "m4car90") })
+        {
+            Game.Round(mode, wait);
+            Game.SecondFingerTap(tag);
+            Assert.Contains("aaa=1", Game.Screen);
+        }
     }
 
     [Fact]

@@ -89,10 +89,13 @@ namespace UnityEngine
                 Frame();
         }
 
-        // Touches the screen at a point for the next frame.
-        public static void Touch(Vector2 position)
+        // Touches the screen at a point for the next frame; a finger held at another point comes
+        // first.
+        public static void Touch(Vector2 position, Vector2? held = null)
         {
             nextTouches = new[] { new Touch { phase = TouchPhase.Began, position = position } };
+            if (held != null)
+                nextTouches = new[] { new Touch { phase = TouchPhase.Stationary, position = held.Value }, nextTouches[0] };
         }
 
         public static void HoldKey(string key, bool held)
@@ -330,7 +333,8 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began
+        Began,
+        Stationary
     }
 
     public struct Touch
@@ -344,11 +348,6 @@ namespace UnityEngine
         public static Touch[] touches
         {
             get { return Engine.touches; }
-        }
-
-        public static Touch GetTouch(int index)
-        {
-            return Engine.touches[index];
         }
 
         public static bool GetKey(string name)
