@@ -31,6 +31,10 @@ public class mode2_90minus : MonoBehaviour {
 
 		private float LastCarZ;
 		/// <summary>
+		/// The pending cubee of the last reset, which the next reset stops.
+		/// </summary>
+		private IEnumerator cubeOpening;
+		/// <summary>
 		/// True inside a "box1" trigger. Collisions end the game only then.
 		/// </summary>
 		private bool abc = false;
@@ -119,15 +123,15 @@ public class mode2_90minus : MonoBehaviour {
 		}
 
 				/// <summary>
-				/// A zero-second wait still yields once, so "Cube" turns solid on the next frame,
-				/// not right away.
+				/// Stops the opening that an earlier reset left pending. A zero-second wait still
+				/// yields once, so "Cube" turns solid on the next frame, not right away.
 				/// </summary>
 				IEnumerator cubee2(){
+				if (cubeOpening != null) StopCoroutine (cubeOpening);
 				yield return new WaitForSeconds (0);
 
 				GameObject g = GameObject.Find ("Cube");
 				g.transform.GetComponent<Collider> ().isTrigger = false;
-				StopCoroutine (cubee ());
 		
 		}
 
@@ -152,7 +156,7 @@ public class mode2_90minus : MonoBehaviour {
 								transform.position= new Vector3( -8f, 47.843f, 149.15f); 
 
 
-				StartCoroutine (cubee ());
+				StartCoroutine (cubeOpening = cubee ());
 
 
 								GameObject bg = GameObject.Find("forSound");

@@ -18,6 +18,10 @@ public class mode3_90minus : MonoBehaviour
     bool abc;
     public int p;
     public ParticleSystem dhuvado;
+    /// <summary>
+    /// The pending cubee of the last reset, which the next reset stops.
+    /// </summary>
+    private IEnumerator cubeOpening;
 
     // Use this for initialization
     void Start()
@@ -105,14 +109,15 @@ public class mode3_90minus : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes Cube6 solid again at the next possible frame after a reset.
+    /// Stops the opening that an earlier reset left pending, and makes Cube6 solid again at the
+    /// next possible frame after a reset.
     /// </summary>
     IEnumerator cubee2()
     {
+        if (cubeOpening != null) StopCoroutine(cubeOpening);
         yield return new WaitForSeconds(0.0f);
         GameObject cub = GameObject.Find("Cube6");
         cub.transform.GetComponent<Collider>().isTrigger = false;
-        StopCoroutine(cubee());
     }
 
 
@@ -134,7 +139,7 @@ public class mode3_90minus : MonoBehaviour
                 dhuvado.Stop();
                 p = 0;
                 transform.position = new Vector3(25f, 47.843f, 163.52f);
-                StartCoroutine(cubee());
+                StartCoroutine(cubeOpening = cubee());
                 GameObject forSound = GameObject.Find("forSound");
                 BGSound mySound = forSound.GetComponent<BGSound>();
                 mySound.texi2play();
