@@ -32,10 +32,10 @@ public class malegenerate : MonoBehaviour {
                     if (hit.transform.gameObject.tag == "man")
                     {
                         GameObject man = hit.transform.gameObject;
-                        WanderMale prova = man.GetComponent<WanderMale>() as WanderMale;
+                        WanderMale prova = man.GetComponent<WanderMale>();
                         man.GetComponent<Animation>().Play("Take 002");
                         GameObject soundGameObject = GameObject.Find("forSound");
-                        BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
+                        BGSound script = soundGameObject.GetComponent<BGSound>();
                         script.manvoiceon();
                         man.GetComponent<Animation>().Stop("Take 001");
                         prova.speed = 1.1f;
@@ -58,11 +58,11 @@ public class malegenerate : MonoBehaviour {
             if (LastCarZ > 180)
             {
                 GameObject man = this.gameObject;
-                WanderMale prova = man.GetComponent<WanderMale>() as WanderMale;
+                WanderMale prova = man.GetComponent<WanderMale>();
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
                 GameObject soundGameObject = GameObject.Find("forSound");
-                BGSound script = soundGameObject.GetComponent<BGSound>() as BGSound;
+                BGSound script = soundGameObject.GetComponent<BGSound>();
                 script.manvoiceoff();
                 prova.speed = 0.3f;
                 transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
@@ -74,12 +74,12 @@ public class malegenerate : MonoBehaviour {
     void OnCollisionEnter(Collision col)
     {
 		GameObject enemyGameObject19 = GameObject.Find("forAdd");
-		GoogleMobileAdsDemoScript enemyScript19 = enemyGameObject19.GetComponent<GoogleMobileAdsDemoScript>() as GoogleMobileAdsDemoScript;
+		GoogleMobileAdsDemoScript enemyScript19 = enemyGameObject19.GetComponent<GoogleMobileAdsDemoScript>();
 		// The ad shows on any collision, but only the vehicle tags below end the run.
 		enemyScript19.showI ();
         GameObject leftGO = GameObject.Find("Main Camera");
-        drive enemyScript = leftGO.GetComponent<drive>() as drive;
-        timer enemyScript2 = leftGO.GetComponent<timer>() as timer;
+        drive enemyScript = leftGO.GetComponent<drive>();
+        timer enemyScript2 = leftGO.GetComponent<timer>();
 
 
         if (col.gameObject.tag == "cartoon-90" || col.gameObject.tag == "cartoon90" || col.gameObject.tag == "toontruck0" || col.gameObject.tag == "toontruck_90" || col.gameObject.tag == "toontruck90"
