@@ -12,7 +12,7 @@ public class mode1_0 : MonoBehaviour {
 	private float SpeedLimit;
 	private bool GasOn;
 	private float LastCarZ;
-	private bool abc;
+	private bool inBox;
 	private int count;
 	public int p;
 	public ParticleSystem dhuvado;
@@ -100,16 +100,16 @@ public class mode1_0 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			// abc is true only inside the "box2" trigger; collisions outside it never end the
+			// inBox is true only inside the "box2" trigger; collisions outside it never end the
 			// round.
-			abc = true;
+			inBox = true;
 			Debug.Log ("triggere enter");
 		}
 	}
 	void OnTriggerExit(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = false;
+			inBox = false;
 			Debug.Log ("triggere leave");
 		}
 	}
@@ -139,7 +139,7 @@ public class mode1_0 : MonoBehaviour {
 		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// The interstitial is requested on every collision, even ones that do not end the round.
 		da.showI();
-		if(abc){
+		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();
 			timer s = m.GetComponent<timer>();

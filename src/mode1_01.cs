@@ -13,7 +13,7 @@ public class mode1_01 : MonoBehaviour {
 	private bool GasOn;
 	private float LastCarZ;
 	public int p;
-	private bool abc;
+	private bool inBox;
 	public ParticleSystem dhuvado;
 	
 	void Start () {
@@ -91,13 +91,13 @@ public class mode1_01 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = true;
+			inBox = true;
 		}
 	}
 	void OnTriggerExit(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = false;
+			inBox = false;
 		}
 	}
 	
@@ -121,9 +121,9 @@ public class mode1_01 : MonoBehaviour {
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
 		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
-		// The ad is shown before the abc check, on any contact.
+		// The ad is shown before the inBox check, on any contact.
 		da.showI();
-		if(abc){
+		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();
 			timer s = m.GetComponent<timer>();

@@ -10,7 +10,7 @@ public class mode1_180 : MonoBehaviour {
 	public float MinSpeed;
 	private float SpeedLimit;
 	private bool GasOn;
-	private bool abc;
+	private bool inBox;
 	private float LastCarZ;
 	public int p;
 	public ParticleSystem dhuvado;
@@ -101,13 +101,13 @@ public class mode1_180 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = true;
+			inBox = true;
 		}
 	}
 	void OnTriggerExit(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = false;
+			inBox = false;
 		}
 	}
 	
@@ -117,7 +117,7 @@ public class mode1_180 : MonoBehaviour {
 		// The interstitial is requested for any contact.
 		da.showI();
 		// Only contacts inside the "box2" zone can end the round.
-		if(abc){
+		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();
 			timer s = m.GetComponent<timer>();

@@ -12,7 +12,7 @@ public class mode1_90 : MonoBehaviour {
 	public float MinSpeed;
 	private float SpeedLimit;
 	private bool GasOn;
-	private bool abc;
+	private bool inBox;
 	public int p;
 	private float LastCarZ;
 	public ParticleSystem dhuvado;
@@ -114,13 +114,13 @@ public class mode1_90 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = true;
+			inBox = true;
 		}
 	}
 	void OnTriggerExit(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = false;
+			inBox = false;
 		}
 	}
 
@@ -129,7 +129,7 @@ public class mode1_90 : MonoBehaviour {
 		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// Requested on every contact, whether or not the round ends.
 		da.showI();
-		if(abc){
+		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();
 			timer s = m.GetComponent<timer>();

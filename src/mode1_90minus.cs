@@ -12,7 +12,7 @@ public class mode1_90minus : MonoBehaviour {
 	private float SpeedLimit;
 	private bool GasOn;
 	private float LastCarZ;
-	private bool abc;
+	private bool inBox;
 	private int count;
 	public int p;
 	public ParticleSystem dhuvado;
@@ -95,14 +95,14 @@ public class mode1_90minus : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = true;
+			inBox = true;
 			Debug.Log ("triggere enter");
 		}
 	}
 	void OnTriggerExit(Collider other)
 	{
 		if(other.gameObject.tag == "box2"){
-			abc = false;
+			inBox = false;
 			Debug.Log ("triggere leave");
 		}
 	}
@@ -131,7 +131,7 @@ public class mode1_90minus : MonoBehaviour {
 		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// Shown on every collision, before the zone check.
 		da.showI();
-		if(abc){
+		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();
 			timer s = m.GetComponent<timer>();

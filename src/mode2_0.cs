@@ -30,7 +30,7 @@ public class mode2_0 : MonoBehaviour {
 		/// True only while this object is inside a "box1" trigger. A collision ends the game only
 		/// while this is true.
 		/// </summary>
-		private bool abc = false;
+		private bool inBox = false;
 		/// <summary>
 		/// Tap latch. At 0 a tap can start the vehicle; at 1 taps are ignored until generatetraffic
 		/// resets it to 0 at the far side. This stops repeat taps from adding to the counter during
@@ -166,7 +166,7 @@ public class mode2_0 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box1") {
-						abc = true;
+						inBox = true;
 				}
 
 		}
@@ -176,7 +176,7 @@ public class mode2_0 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box1") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -190,7 +190,7 @@ public class mode2_0 : MonoBehaviour {
 
 
 
-				if ( abc==true ) {
+				if ( inBox==true ) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

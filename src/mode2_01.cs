@@ -32,7 +32,7 @@ public class mode2_01 : MonoBehaviour {
 		/// <summary>
 		/// Set while inside a "box1" trigger. A crash ends the game only while this is set.
 		/// </summary>
-		private bool abc = false;
+		private bool inBox = false;
 
 
 
@@ -145,7 +145,7 @@ public class mode2_01 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box1") {
-						abc = true;
+						inBox = true;
 				}
 
 		}
@@ -155,7 +155,7 @@ public class mode2_01 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box1") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -168,7 +168,7 @@ public class mode2_01 : MonoBehaviour {
 
 
 
-				if ( abc==true) {
+				if ( inBox==true) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

@@ -28,7 +28,7 @@ public class mode2_180 : MonoBehaviour {
 		private float SpeedLimit;
 
 		private bool GasOn;
-		private bool abc = false;
+		private bool inBox = false;
 		/// <summary>
 		/// Tap latch: 1 after a tap, and back to 0 when the vehicle is reset.
 		/// </summary>
@@ -171,7 +171,7 @@ public class mode2_180 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box1") {
-						abc = true;
+						inBox = true;
 				}
 
 		}
@@ -181,7 +181,7 @@ public class mode2_180 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box1") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -194,7 +194,7 @@ public class mode2_180 : MonoBehaviour {
 
 
 
-				if ( abc==true ) {
+				if ( inBox==true ) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

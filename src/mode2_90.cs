@@ -24,7 +24,7 @@ public class mode2_90 : MonoBehaviour {
 		private float SpeedLimit;
 
 		private bool GasOn;
-		private bool abc = false;
+		private bool inBox = false;
 		public int p;
 
 
@@ -136,7 +136,7 @@ public class mode2_90 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box1") {
-						abc = true;
+						inBox = true;
 				}
 
 		}
@@ -146,7 +146,7 @@ public class mode2_90 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box1") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -159,7 +159,7 @@ public class mode2_90 : MonoBehaviour {
 
 
 
-				if ( abc==true) {
+				if ( inBox==true) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

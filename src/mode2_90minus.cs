@@ -37,7 +37,7 @@ public class mode2_90minus : MonoBehaviour {
 		/// <summary>
 		/// True inside a "box1" trigger. Collisions end the game only then.
 		/// </summary>
-		private bool abc = false;
+		private bool inBox = false;
 
 
 
@@ -174,7 +174,7 @@ public class mode2_90minus : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box1") {
-						abc = true;
+						inBox = true;
 				}
 
 		}
@@ -184,7 +184,7 @@ public class mode2_90minus : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box1") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -197,7 +197,7 @@ public class mode2_90minus : MonoBehaviour {
 
 
 
-				if ( abc==true) {
+				if ( inBox==true) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

@@ -29,7 +29,7 @@ public class mode3_0 : MonoBehaviour {
 		/// <summary>
 		/// Set while inside a "box3" trigger. A collision ends the game only while this is set.
 		/// </summary>
-		private bool abc = false;
+		private bool inBox = false;
 		/// <summary>
 		/// At 0 a tap can start the bus. It is set to 1 on a hit and cleared when the bus is reset.
 		/// </summary>
@@ -149,7 +149,7 @@ public class mode3_0 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box3") {
-						abc = true;
+						inBox = true;
 				}
 
 
@@ -160,7 +160,7 @@ public class mode3_0 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box3") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -172,7 +172,7 @@ public class mode3_0 : MonoBehaviour {
 
 
 
-				if ( abc==true ) {
+				if ( inBox==true ) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

@@ -24,7 +24,7 @@ public class mode3_180 : MonoBehaviour {
 		private float SpeedLimit;
 
 		private bool GasOn;
-		private bool abc = false;
+		private bool inBox = false;
 
 		private float LastCarZ;
 		/// <summary>
@@ -149,7 +149,7 @@ public class mode3_180 : MonoBehaviour {
 		void OnTriggerEnter(Collider other) {
 
 				if (other.gameObject.tag == "box3") {
-						abc = true;
+						inBox = true;
 				}
 
 
@@ -160,7 +160,7 @@ public class mode3_180 : MonoBehaviour {
 
 		void OnTriggerExit(Collider other) {
 				if (other.gameObject.tag == "box3") {
-						abc = false;
+						inBox = false;
 				}
 		}
 
@@ -173,7 +173,7 @@ public class mode3_180 : MonoBehaviour {
 
 
 
-				if ( abc==true) {
+				if ( inBox==true) {
 
 						GameObject cam_objj = GameObject.Find ("Main Camera");
 						drive gameoverscript = cam_objj.GetComponent<drive> ();

@@ -11,7 +11,7 @@ public class mode3_180_01 : MonoBehaviour
     float MySpeed;
     public float MinSpeed;
     float SpeedLimit;
-    bool GasOn, abc;
+    bool GasOn, inBox;
     float LastCarZ;
     public int p;
     public ParticleSystem dhuvado;
@@ -111,13 +111,13 @@ public class mode3_180_01 : MonoBehaviour
     }
 
     /// <summary>
-    /// abc is true only while this car is inside the box3 crossing area.
+    /// inBox is true only while this car is inside the box3 crossing area.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -125,7 +125,7 @@ public class mode3_180_01 : MonoBehaviour
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -140,7 +140,7 @@ public class mode3_180_01 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

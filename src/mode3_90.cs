@@ -11,7 +11,7 @@ public class mode3_90 : MonoBehaviour
     float MySpeed;
     public float MinSpeed;
     float SpeedLimit;
-    bool GasOn, abc;
+    bool GasOn, inBox;
     public int p;
     public ParticleSystem dhuvado;
     float LastCarZ;
@@ -104,7 +104,7 @@ public class mode3_90 : MonoBehaviour
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -112,7 +112,7 @@ public class mode3_90 : MonoBehaviour
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -125,7 +125,7 @@ public class mode3_90 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

@@ -15,7 +15,7 @@ public class mode3_90minus : MonoBehaviour
     float SpeedLimit;
     bool GasOn;
     float LastCarZ;
-    bool abc;
+    bool inBox;
     public int p;
     public ParticleSystem dhuvado;
     /// <summary>
@@ -151,7 +151,7 @@ public class mode3_90minus : MonoBehaviour
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -159,7 +159,7 @@ public class mode3_90minus : MonoBehaviour
     {
         if (other.gameObject.tag == "box3")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -173,7 +173,7 @@ public class mode3_90minus : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

@@ -14,7 +14,7 @@ public class mode4_0 : MonoBehaviour
     float SpeedLimit;
     bool GasOn;
     float LastCarZ;
-    bool abc;
+    bool inBox;
     public int p;
     public ParticleSystem dhuvado;
 
@@ -132,7 +132,7 @@ public class mode4_0 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -140,7 +140,7 @@ public class mode4_0 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -154,7 +154,7 @@ public class mode4_0 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

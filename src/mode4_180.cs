@@ -10,7 +10,7 @@ public class mode4_180 : MonoBehaviour
     float MySpeed;
     public float MinSpeed;
     float SpeedLimit;
-    bool GasOn, abc;
+    bool GasOn, inBox;
     public int p;
     public ParticleSystem dhuvado;
     float LastCarZ;
@@ -103,7 +103,7 @@ public class mode4_180 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -111,7 +111,7 @@ public class mode4_180 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -125,7 +125,7 @@ public class mode4_180 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

@@ -11,7 +11,7 @@ public class mode4_180_01 : MonoBehaviour
     float MySpeed;
     public float MinSpeed;
     float SpeedLimit;
-    bool GasOn, abc;
+    bool GasOn, inBox;
     public int p;
     float LastCarZ;
     public ParticleSystem dhuvado;
@@ -107,7 +107,7 @@ public class mode4_180_01 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -115,7 +115,7 @@ public class mode4_180_01 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -129,7 +129,7 @@ public class mode4_180_01 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

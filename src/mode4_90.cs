@@ -13,7 +13,7 @@ public class mode4_90 : MonoBehaviour
     public float MinSpeed;
     float SpeedLimit;
     bool GasOn;
-    bool abc;
+    bool inBox;
     public int p;
     float LastCarZ;
     public ParticleSystem dhuvado;
@@ -124,7 +124,7 @@ public class mode4_90 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = true;
+            inBox = true;
         }
     }
 
@@ -132,7 +132,7 @@ public class mode4_90 : MonoBehaviour
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = false;
+            inBox = false;
         }
     }
 
@@ -146,7 +146,7 @@ public class mode4_90 : MonoBehaviour
         GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
         OnTrigger.showI();
 
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject work = GameObject.Find("Main Camera");
             drive mai = work.GetComponent<drive>();

@@ -12,7 +12,7 @@ public class mode4_90minus : MonoBehaviour {
     private float SpeedLimit;
     private bool GasOn;
     private float LastCarZ;
-    private bool abc;
+    private bool inBox;
     public int p;
     public ParticleSystem dhuvado;
     void Start() {
@@ -107,14 +107,14 @@ public class mode4_90minus : MonoBehaviour {
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = true;
+            inBox = true;
         }
     }
     private void OnTriggerExit(Collider other)
     {
         if (other.gameObject.tag == "box4")
         {
-            abc = false;
+            inBox = false;
         }
     }
     void OnCollisionEnter(Collision col)
@@ -124,9 +124,9 @@ public class mode4_90minus : MonoBehaviour {
         GoogleMobileAdsDemoScript MyGoogleMobileAdsDemoScript = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
         MyGoogleMobileAdsDemoScript.showI();
 
-        // abc is true only while inside a box4 trigger, so collisions elsewhere never end the
+        // inBox is true only while inside a box4 trigger, so collisions elsewhere never end the
         // game.
-        if (abc == true)
+        if (inBox == true)
         {
             GameObject maincam = GameObject.Find("Main Camera");
             drive scd = maincam.GetComponent<drive>();
