@@ -26,7 +26,7 @@ public class mode1_0 : MonoBehaviour {
 	}
 	void Update () {
 		GameObject m = GameObject.Find ("Main Camera");
-		drive score = m.GetComponent<drive>();
+		drive driveScript = m.GetComponent<drive>();
 		generatetraffic ();
 		
 		
@@ -52,7 +52,7 @@ public class mode1_0 : MonoBehaviour {
 							gm.texi2play();
 							
 							// Each tap adds one crossing to the shared counter on drive.
-							score.no = score.no+1;
+							driveScript.no = driveScript.no+1;
 							
 							GasOn = true;
 							dhuvado.Play();
@@ -65,10 +65,10 @@ public class mode1_0 : MonoBehaviour {
 			}
 		}
 		
-		score.aaa.text = score.no.ToString(); 
+		driveScript.aaa.text = driveScript.no.ToString(); 
 		
 		// Saves the running count each frame; chooselevel unlocks modes at 50.
-		PlayerPrefs.SetInt("cc",score.no);
+		PlayerPrefs.SetInt("cc",driveScript.no);
 		
 		
 		MySpeed = rb.velocity.magnitude;

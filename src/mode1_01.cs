@@ -24,7 +24,7 @@ public class mode1_01 : MonoBehaviour {
 	}
 	void Update () {
 		GameObject m = GameObject.Find ("Main Camera");
-		drive score = m.GetComponent<drive>();
+		drive driveScript = m.GetComponent<drive>();
 		generatetraffic ();
 		foreach (Touch touch in Input.touches) {
 			
@@ -45,7 +45,7 @@ public class mode1_01 : MonoBehaviour {
 							BGSound gm = obj.GetComponent<BGSound>();
 							gm.texi2play();
 							// Crossings from every lane share drive.no.
-							score.no = score.no+1;
+							driveScript.no = driveScript.no+1;
 							
 							GasOn = true;
 							dhuvado.Play();
@@ -58,10 +58,10 @@ public class mode1_01 : MonoBehaviour {
 			}
 		}
 		
-		score.aaa.text = score.no.ToString(); 
+		driveScript.aaa.text = driveScript.no.ToString(); 
 		
 		// Persists the running count so the menu can unlock modes.
-		PlayerPrefs.SetInt("cc",score.no);
+		PlayerPrefs.SetInt("cc",driveScript.no);
 		
 		
 		MySpeed = rb.velocity.magnitude;

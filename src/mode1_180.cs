@@ -23,7 +23,7 @@ public class mode1_180 : MonoBehaviour {
 	}
 	void Update () {
 		GameObject m = GameObject.Find ("Main Camera");
-		drive score = m.GetComponent<drive>();
+		drive driveScript = m.GetComponent<drive>();
 		generatetraffic ();
 		foreach (Touch touch in Input.touches) {
 			
@@ -44,7 +44,7 @@ public class mode1_180 : MonoBehaviour {
 							BGSound gm = obj.GetComponent<BGSound>();
 							gm.texi2play();
 							// A tap adds one crossing.
-							score.no = score.no+1;
+							driveScript.no = driveScript.no+1;
 							
 							GasOn = true;
 							dhuvado.Play();
@@ -58,10 +58,10 @@ public class mode1_180 : MonoBehaviour {
 		}
 		
 		
-		score.aaa.text = score.no.ToString(); 
+		driveScript.aaa.text = driveScript.no.ToString(); 
 		
 		// Saves the crossing count every frame.
-		PlayerPrefs.SetInt("cc",score.no);
+		PlayerPrefs.SetInt("cc",driveScript.no);
 		
 		
 		if(GasOn){

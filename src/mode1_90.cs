@@ -27,7 +27,7 @@ public class mode1_90 : MonoBehaviour {
 	}
 	void Update () {
 		GameObject m = GameObject.Find ("Main Camera");
-		drive score = m.GetComponent<drive>();
+		drive driveScript = m.GetComponent<drive>();
 		generatetraffic ();
 		foreach (Touch touch in Input.touches) {
 			
@@ -47,7 +47,7 @@ public class mode1_90 : MonoBehaviour {
 							BGSound gm = obj.GetComponent<BGSound>();
 							gm.texi2play();
 							// Counts one crossing per boosted pass.
-							score.no = score.no+1;
+							driveScript.no = driveScript.no+1;
 							
 							GasOn = true;
 							dhuvado.Play();
@@ -61,10 +61,10 @@ public class mode1_90 : MonoBehaviour {
 		}
 		
 		
-		score.aaa.text = score.no.ToString(); 
+		driveScript.aaa.text = driveScript.no.ToString(); 
 		
 		// The menu unlock reads this saved count.
-		PlayerPrefs.SetInt("cc",score.no);
+		PlayerPrefs.SetInt("cc",driveScript.no);
 		
 		
 		if(GasOn){

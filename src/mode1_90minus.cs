@@ -25,7 +25,7 @@ public class mode1_90minus : MonoBehaviour {
 	}
 	void Update () {
 		GameObject m = GameObject.Find ("Main Camera");
-		drive score = m.GetComponent<drive>();
+		drive driveScript = m.GetComponent<drive>();
 		generatetraffic ();
 		
 		
@@ -49,7 +49,7 @@ public class mode1_90minus : MonoBehaviour {
 							BGSound gm = obj.GetComponent<BGSound>();
 							gm.texi2play();
 							// One crossing per boosted tap.
-							score.no = score.no+1;
+							driveScript.no = driveScript.no+1;
 							
 							GasOn = true;
 							dhuvado.Play();
@@ -62,10 +62,10 @@ public class mode1_90minus : MonoBehaviour {
 			}
 		}
 		
-		score.aaa.text = score.no.ToString(); 
+		driveScript.aaa.text = driveScript.no.ToString(); 
 		
 		// Saves the count for the menu's 50-crossing unlock.
-		PlayerPrefs.SetInt("cc",score.no);
+		PlayerPrefs.SetInt("cc",driveScript.no);
 		
 		
 		MySpeed = rb.velocity.magnitude;

@@ -73,13 +73,13 @@ public class mode1girl : MonoBehaviour {
     }
     void OnCollisionEnter(Collision col)
     {
-		GameObject enemyGameObject19 = GameObject.Find("forAdd");
-		GoogleMobileAdsDemoScript enemyScript19 = enemyGameObject19.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject forAdd = GameObject.Find("forAdd");
+		GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 		// The ad shows on any collision, but only the vehicle tags below end the run.
-		enemyScript19.showI ();
-        GameObject leftGO = GameObject.Find("Main Camera");
-        drive enemyScript = leftGO.GetComponent<drive>();
-        timer enemyScript2 = leftGO.GetComponent<timer>();
+		admob.showI ();
+        GameObject maincam = GameObject.Find("Main Camera");
+        drive driveScript = maincam.GetComponent<drive>();
+        timer scoretimer = maincam.GetComponent<timer>();
 
         if (col.gameObject.tag == "Enemy2" ||
              col.gameObject.tag == "left2"
@@ -91,11 +91,11 @@ public class mode1girl : MonoBehaviour {
             || col.gameObject.tag == "amb2"
             )
         {
-            enemyScript.main.enabled = false;
-            enemyScript.killman.enabled = true;
+            driveScript.main.enabled = false;
+            driveScript.killman.enabled = true;
             // Score is the timer count times 100, so 7 shows as 700.
-            int a = enemyScript2.a * 100;
-            Text yourscore = enemyScript.manyourscore;
+            int a = scoretimer.a * 100;
+            Text yourscore = driveScript.manyourscore;
             yourscore.text = a.ToString();
 
             // GetFloat gives 0 when nothing is saved, so the first positive score is stored. A tie
@@ -107,7 +107,7 @@ public class mode1girl : MonoBehaviour {
             }
 
             float x = PlayerPrefs.GetFloat("highScore");
-            enemyScript.manhighscore.text = x.ToString("0");
+            driveScript.manhighscore.text = x.ToString("0");
             // This zeroes deltaTime and holds WaitForSeconds, so every walker stops.
             Time.timeScale = 0;
         }

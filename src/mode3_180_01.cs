@@ -28,8 +28,8 @@ public class mode3_180_01 : MonoBehaviour
     void Update()
     {
 
-        GameObject dos = GameObject.Find("Main Camera");
-        drive no = dos.GetComponent<drive>();
+        GameObject maincam = GameObject.Find("Main Camera");
+        drive driveScript = maincam.GetComponent<drive>();
         generatetraffic();
 
 
@@ -56,14 +56,14 @@ public class mode3_180_01 : MonoBehaviour
 
                         // Each tap that starts the car adds one to the shared counter on the
                         // camera's drive component.
-                        no.no++;
+                        driveScript.no++;
                     }
 
                 }
             }
         }
 
-        no.aaa.text = no.no.ToString();
+        driveScript.aaa.text = driveScript.no.ToString();
         MySpeed = rb.velocity.magnitude;
 
         if (GasOn || Input.GetKey("up"))

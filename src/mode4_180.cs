@@ -26,8 +26,8 @@ public class mode4_180 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        GameObject dos = GameObject.Find("Main Camera");
-        drive no = dos.GetComponent<drive>();
+        GameObject maincam = GameObject.Find("Main Camera");
+        drive driveScript = maincam.GetComponent<drive>();
         generatetraffic();
 
         //Handle input for Mobile
@@ -49,14 +49,14 @@ public class mode4_180 : MonoBehaviour
                         GasOn = true;
                         dhuvado.Play();
                         p = 1;
-                        no.no++;
+                        driveScript.no++;
                     }
 
                 }
             }
         }
 
-        no.aaa.text = no.no.ToString();
+        driveScript.aaa.text = driveScript.no.ToString();
         MySpeed = rb.velocity.magnitude;
 
         if (GasOn || Input.GetKey("up"))
