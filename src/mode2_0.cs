@@ -182,8 +182,8 @@ public class mode2_0 : MonoBehaviour {
 
 		 void OnCollisionEnter(Collision col){
 
-				GameObject cam_obj = GameObject.Find("forAdd");
-				GoogleMobileAdsDemoScript admob = cam_obj.GetComponent<GoogleMobileAdsDemoScript>();
+				GameObject forAdd = GameObject.Find("forAdd");
+				GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 				// The advert is requested on every collision, before the zone check, so it also
 				// shows for bumps that do not end the game.
 				admob.showI ();

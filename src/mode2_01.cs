@@ -161,8 +161,8 @@ public class mode2_01 : MonoBehaviour {
 
 		 void OnCollisionEnter(Collision col){
 
-				GameObject cam_obj = GameObject.Find("forAdd");
-				GoogleMobileAdsDemoScript admob = cam_obj.GetComponent<GoogleMobileAdsDemoScript>();
+				GameObject forAdd = GameObject.Find("forAdd");
+				GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 				// The advert shows for any collision, inside the zone or not.
 				admob.showI ();
 

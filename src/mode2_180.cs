@@ -187,8 +187,8 @@ public class mode2_180 : MonoBehaviour {
 
 		 void OnCollisionEnter(Collision col){
 
-				GameObject cam_obj = GameObject.Find("forAdd");
-				GoogleMobileAdsDemoScript admob = cam_obj.GetComponent<GoogleMobileAdsDemoScript>();
+				GameObject forAdd = GameObject.Find("forAdd");
+				GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 				// The advert is shown before the zone test, for every collision.
 				admob.showI ();
 

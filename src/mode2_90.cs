@@ -152,8 +152,8 @@ public class mode2_90 : MonoBehaviour {
 
 		 void OnCollisionEnter(Collision col){
 
-				GameObject cam_obj = GameObject.Find("forAdd");
-				GoogleMobileAdsDemoScript admob = cam_obj.GetComponent<GoogleMobileAdsDemoScript>();
+				GameObject forAdd = GameObject.Find("forAdd");
+				GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 				// The advert shows on every collision.
 				admob.showI ();
 

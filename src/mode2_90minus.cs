@@ -190,8 +190,8 @@ public class mode2_90minus : MonoBehaviour {
 
 		 void OnCollisionEnter(Collision col){
 
-				GameObject cam_obj = GameObject.Find("forAdd");
-				GoogleMobileAdsDemoScript admob = cam_obj.GetComponent<GoogleMobileAdsDemoScript>();
+				GameObject forAdd = GameObject.Find("forAdd");
+				GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 				// The advert is requested for every collision.
 				admob.showI ();
 

@@ -169,9 +169,9 @@ public class mode3_90minus : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision col)
     {
-        GameObject as1 = GameObject.Find("forAdd");
-        GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
-        OnTrigger.showI();
+        GameObject forAdd = GameObject.Find("forAdd");
+        GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+        admob.showI();
 
         if (inBox == true)
         {

@@ -142,9 +142,9 @@ public class mode4_90 : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision col)
     {
-        GameObject as1 = GameObject.Find("forAdd");
-        GoogleMobileAdsDemoScript OnTrigger = as1.GetComponent<GoogleMobileAdsDemoScript>();
-        OnTrigger.showI();
+        GameObject forAdd = GameObject.Find("forAdd");
+        GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+        admob.showI();
 
         if (inBox == true)
         {
