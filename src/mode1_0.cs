@@ -92,10 +92,10 @@ public class mode1_0 : MonoBehaviour {
 			}
 			
 		}
-		Vector3 pq=new Vector3(0,0,10);
+		Vector3 force=new Vector3(0,0,10);
 		
 		// A constant +z push keeps the car moving even after the clamp.
-		rb.AddForce(pq);
+		rb.AddForce(force);
 	}
 	void OnTriggerEnter(Collider other)
 	{

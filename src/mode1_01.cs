@@ -84,9 +84,9 @@ public class mode1_01 : MonoBehaviour {
 			}
 			
 		}
-		Vector3 pq=new Vector3(0,0,10);
+		Vector3 force=new Vector3(0,0,10);
 		
-		rb.AddForce(pq);
+		rb.AddForce(force);
 	}
 	void OnTriggerEnter(Collider other)
 	{

@@ -88,9 +88,9 @@ public class mode1_90minus : MonoBehaviour {
 			
 		}
 		// The constant push is toward -x, this lane's direction of travel.
-		Vector3 pq=new Vector3(-10,0,0);
+		Vector3 force=new Vector3(-10,0,0);
 		
-		rb.AddForce(pq);
+		rb.AddForce(force);
 	}
 	void OnTriggerEnter(Collider other)
 	{

@@ -126,9 +126,9 @@ public class mode2_0 : MonoBehaviour {
 
 
 
-				Vector3 m_EulerAngleVelocity = new Vector3 (0, 0, 10);
+				Vector3 force = new Vector3 (0, 0, 10);
 				// A constant push along +z each frame, the direction this vehicle travels.
-				rb.AddForce(m_EulerAngleVelocity);
+				rb.AddForce(force);
 
 		}
 

@@ -108,8 +108,8 @@ public class mode2_01 : MonoBehaviour {
 
 
 
-				Vector3 m_EulerAngleVelocity = new Vector3 (0, 0, 10);
-				rb.AddForce(m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (0, 0, 10);
+				rb.AddForce(force);
 
 		}
 

@@ -123,8 +123,8 @@ public class mode2_180 : MonoBehaviour {
 
 
 				// The push is along -z to match the 180° heading.
-				Vector3 m_EulerAngleVelocity = new Vector3 (0, 0, -10);
-				rb.AddForce(m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (0, 0, -10);
+				rb.AddForce(force);
 
 		}
 

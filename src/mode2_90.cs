@@ -100,8 +100,8 @@ public class mode2_90 : MonoBehaviour {
 				}
 
 				// The push is along +x, matching this vehicle's route.
-				Vector3 m_EulerAngleVelocity = new Vector3 (10, 0, 0);
-				rb.AddForce(m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (10, 0, 0);
+				rb.AddForce(force);
 
 		}
 

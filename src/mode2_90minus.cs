@@ -104,8 +104,8 @@ public class mode2_90minus : MonoBehaviour {
 
 
 				// The push is along -x to match the -90° heading.
-				Vector3 m_EulerAngleVelocity = new Vector3 (-10, 0, 0);
-				rb.AddForce(m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (-10, 0, 0);
+				rb.AddForce(force);
 
 		}
 		/// <summary>

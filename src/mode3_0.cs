@@ -116,8 +116,8 @@ public class mode3_0 : MonoBehaviour {
 
 
 
-				Vector3 m_EulerAngleVelocity = new Vector3 (0, 0, 10);
-				rb.AddForce(m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (0, 0, 10);
+				rb.AddForce(force);
 
 		}
 

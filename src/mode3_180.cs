@@ -113,8 +113,8 @@ public class mode3_180 : MonoBehaviour {
 
 
 				// The push is along -z for the 180° heading.
-				Vector3 m_EulerAngleVelocity = new Vector3 (0, 0, -10);
-				rb.AddForce (m_EulerAngleVelocity);
+				Vector3 force = new Vector3 (0, 0, -10);
+				rb.AddForce (force);
 
 		}
 

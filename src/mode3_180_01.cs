@@ -80,8 +80,8 @@ public class mode3_180_01 : MonoBehaviour
         }
 
         // The constant push is along -z, matching the 180 degree heading.
-        Vector3 up = new Vector3(0, 0, -10);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(0, 0, -10);
+        rb.AddForce(force);
 
 
 

@@ -72,8 +72,8 @@ public class mode3_90 : MonoBehaviour
         }
 
         // The steady force is along +x, matching the 90 degree heading.
-        Vector3 up = new Vector3(10, 0, 0);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(10, 0, 0);
+        rb.AddForce(force);
     }
 
     /// <summary>

@@ -81,8 +81,8 @@ public class mode3_90minus : MonoBehaviour
         }
 
         // The force along -x matches the -90 degree heading.
-        Vector3 up = new Vector3(-10, 0, 0);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(-10, 0, 0);
+        rb.AddForce(force);
     }
 
     /// <summary>

@@ -75,8 +75,8 @@ public class mode4_0 : MonoBehaviour
         }
 
         // Force along +z matches the 0 degree heading.
-        Vector3 up = new Vector3(0, 0, 10);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(0, 0, 10);
+        rb.AddForce(force);
     }
 
     /// <summary>

@@ -73,8 +73,8 @@ public class mode4_180_01 : MonoBehaviour
             rb.velocity = rb.velocity.normalized * MinSpeed;
         }
 
-        Vector3 up = new Vector3(0, 0, -10);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(0, 0, -10);
+        rb.AddForce(force);
 
 
 

@@ -74,8 +74,8 @@ public class mode4_90 : MonoBehaviour
             rb.velocity = rb.velocity.normalized * MinSpeed;
         }
 
-        Vector3 up = new Vector3(10, 0, 0);
-        rb.AddForce(up);
+        Vector3 force = new Vector3(10, 0, 0);
+        rb.AddForce(force);
     }
 
     /// <summary>

@@ -63,8 +63,8 @@ public class mode4_90minus : MonoBehaviour {
 
         }
         // A constant push of 10 along negative x, applied every frame whether or not gas is on.
-        Vector3 FrictionForce = new Vector3(-10.0f, 0, 0);
-        rb.AddForce(FrictionForce);
+        Vector3 force = new Vector3(-10.0f, 0, 0);
+        rb.AddForce(force);
     }
     IEnumerator cubee()
     {
