@@ -31,14 +31,14 @@ public class mode1girl : MonoBehaviour {
                     // the girl voice and raises speed from 0.3 to 1.1.
                     if (hit.transform.gameObject.tag == "mode1girl")
                     {
-                        GameObject man = hit.transform.gameObject;
-                        Wandergirl1 prova = man.GetComponent<Wandergirl1>();
-                        man.GetComponent<Animation>().Play("Take 002");
+                        GameObject girl = hit.transform.gameObject;
+                        Wandergirl1 player = girl.GetComponent<Wandergirl1>();
+                        girl.GetComponent<Animation>().Play("Take 002");
                         GameObject soundGameObject = GameObject.Find("forSound");
                         BGSound script = soundGameObject.GetComponent<BGSound>();
                         script.girlvoiceon();
-                        man.GetComponent<Animation>().Stop("Take 001");
-                        prova.speed = 1.1f;
+                        girl.GetComponent<Animation>().Stop("Take 001");
+                        player.speed = 1.1f;
                     }
 
 
@@ -57,14 +57,14 @@ public class mode1girl : MonoBehaviour {
             // start unrotated.
             if (LastCarZ > 190)
             {
-                GameObject man = this.gameObject;
-                Wandergirl1 prova = man.GetComponent<Wandergirl1>();
-                man.GetComponent<Animation>().Stop("Take 002");
-                man.GetComponent<Animation>().Play("Take 001");
+                GameObject girl = this.gameObject;
+                Wandergirl1 player = girl.GetComponent<Wandergirl1>();
+                girl.GetComponent<Animation>().Stop("Take 002");
+                girl.GetComponent<Animation>().Play("Take 001");
                 GameObject soundGameObject = GameObject.Find("forSound");
                 BGSound script = soundGameObject.GetComponent<BGSound>();
                 script.girlvoiceoff();
-                prova.speed = 0.3f;
+                player.speed = 0.3f;
                 transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
                 transform.position = new Vector3(31.3f, 47.54f, 163f);
@@ -94,20 +94,20 @@ public class mode1girl : MonoBehaviour {
             driveScript.main.enabled = false;
             driveScript.killman.enabled = true;
             // Score is the timer count times 100, so 7 shows as 700.
-            int a = scoretimer.a * 100;
+            int score = scoretimer.a * 100;
             Text yourscore = driveScript.manyourscore;
-            yourscore.text = a.ToString();
+            yourscore.text = score.ToString();
 
             // GetFloat gives 0 when nothing is saved, so the first positive score is stored. A tie
             // keeps the old value.
-            float hsl = PlayerPrefs.GetFloat("highScore");
-            if (hsl < a)
+            float highscore = PlayerPrefs.GetFloat("highScore");
+            if (highscore < score)
             {
-                PlayerPrefs.SetFloat("highScore", a);
+                PlayerPrefs.SetFloat("highScore", score);
             }
 
-            float x = PlayerPrefs.GetFloat("highScore");
-            driveScript.manhighscore.text = x.ToString("0");
+            float highscore1 = PlayerPrefs.GetFloat("highScore");
+            driveScript.manhighscore.text = highscore1.ToString("0");
             // This zeroes deltaTime and holds WaitForSeconds, so every walker stops.
             Time.timeScale = 0;
         }

@@ -32,13 +32,13 @@ public class mode1man : MonoBehaviour {
                     if (hit.transform.gameObject.tag == "mode1man")
                     {
                         GameObject man = hit.transform.gameObject;
-                        WanderMale1 prova = man.GetComponent<WanderMale1>();
+                        WanderMale1 player = man.GetComponent<WanderMale1>();
                         man.GetComponent<Animation>().Play("Take 002");
                         GameObject soundGameObject = GameObject.Find("forSound");
                         BGSound script = soundGameObject.GetComponent<BGSound>();
                         script.manvoiceon();
                         man.GetComponent<Animation>().Stop("Take 001");
-                        prova.speed = 1.1f;
+                        player.speed = 1.1f;
                     }
 
 
@@ -58,13 +58,13 @@ public class mode1man : MonoBehaviour {
             if (LastCarZ > 180)
             {
                 GameObject man = this.gameObject;
-                WanderMale1 prova = man.GetComponent<WanderMale1>();
+                WanderMale1 player = man.GetComponent<WanderMale1>();
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
                 GameObject soundGameObject = GameObject.Find("forSound");
                 BGSound script = soundGameObject.GetComponent<BGSound>();
                 script.manvoiceoff();
-                prova.speed = 0.3f;
+                player.speed = 0.3f;
                 transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
                 transform.position = new Vector3(35.28f, 47.52f, 165f);
@@ -94,20 +94,20 @@ public class mode1man : MonoBehaviour {
             driveScript.main.enabled = false;
             driveScript.killman.enabled = true;
             // Score is the timer count times 100, so 7 shows as 700.
-            int a = scoretimer.a * 100;
+            int score = scoretimer.a * 100;
             Text yourscore = driveScript.manyourscore;
-            yourscore.text = a.ToString();
+            yourscore.text = score.ToString();
 
             // GetFloat gives 0 when nothing is saved, so the first positive score is stored. A tie
             // keeps the old value.
-            float hsl = PlayerPrefs.GetFloat("highScore");
-            if (hsl < a)
+            float highscore = PlayerPrefs.GetFloat("highScore");
+            if (highscore < score)
             {
-                PlayerPrefs.SetFloat("highScore", a);
+                PlayerPrefs.SetFloat("highScore", score);
             }
 
-            float x = PlayerPrefs.GetFloat("highScore");
-            driveScript.manhighscore.text = x.ToString("0");
+            float highscore1 = PlayerPrefs.GetFloat("highScore");
+            driveScript.manhighscore.text = highscore1.ToString("0");
             // This zeroes deltaTime and holds WaitForSeconds, so every walker stops.
             Time.timeScale = 0;
         }

@@ -30,15 +30,15 @@ public class mode4girl : MonoBehaviour {
 				
 				if(Physics.Raycast (ray, out hit)){
 					if(hit.transform.gameObject.tag == "mode4girl"){
-						GameObject car = hit.transform.gameObject;
-						Wandergirl2 player = car.GetComponent<Wandergirl2>();
+						GameObject girl = hit.transform.gameObject;
+						Wandergirl2 player = girl.GetComponent<Wandergirl2>();
 						// The hurry animation starts before the walk animation stops, so the walk
 						// clip is still stopped even if both were playing.
-						car.GetComponent<Animation>().Play ("Take 002");
+						girl.GetComponent<Animation>().Play ("Take 002");
 						GameObject obj = GameObject.Find ("forSound");
 						BGSound gm = obj.GetComponent<BGSound>();
 						gm.girlvoiceon();
-						car.GetComponent<Animation>().Stop ("Take 001");
+						girl.GetComponent<Animation>().Stop ("Take 001");
 						// 1.4 is the hurry speed; generatetraffic resets it to 0.5 once the walker
 						// passes z 175.
 						player.speed = 1.4f;
@@ -61,11 +61,11 @@ public class mode4girl : MonoBehaviour {
 			// The check uses this object's z, and only this walker is reset once it passes 175.
 			LastCarZ = this.transform.position.z;
 			if(LastCarZ > 175){
-				GameObject car = this.gameObject;
-				Wandergirl2 player = car.GetComponent<Wandergirl2>();
+				GameObject girl = this.gameObject;
+				Wandergirl2 player = girl.GetComponent<Wandergirl2>();
 
-				car.GetComponent<Animation>().Stop ("Take 002");
-				car.GetComponent<Animation>().Play ("Take 001");
+				girl.GetComponent<Animation>().Stop ("Take 002");
+				girl.GetComponent<Animation>().Play ("Take 001");
 				GameObject obj = GameObject.Find ("forSound");
 				BGSound gm = obj.GetComponent<BGSound>();
 				gm.girlvoiceoff();

@@ -31,13 +31,13 @@ public class mode4man : MonoBehaviour {
 				
 				if(Physics.Raycast (ray, out hit)){
 					if(hit.transform.gameObject.tag == "mode4man"){
-						GameObject car = hit.transform.gameObject;
-						WanderMale_90 player = car.GetComponent<WanderMale_90>();
-						car.GetComponent<Animation>().Play ("Take 002");
+						GameObject man = hit.transform.gameObject;
+						WanderMale_90 player = man.GetComponent<WanderMale_90>();
+						man.GetComponent<Animation>().Play ("Take 002");
 						GameObject obj = GameObject.Find ("forSound");
 						BGSound gm = obj.GetComponent<BGSound>();
 						gm.manvoiceon();
-						car.GetComponent<Animation>().Stop ("Take 001");
+						man.GetComponent<Animation>().Stop ("Take 001");
 						// 1.1 is the hurry speed; the reset drops it back to 0.3.
 						player.speed = 1.1f;
 						
@@ -58,10 +58,10 @@ public class mode4man : MonoBehaviour {
 			// Reads this object's z; only this walker resets once it passes 190.
 			LastCarZ = this.transform.position.z;
 			if(LastCarZ > 190){
-				GameObject car = this.gameObject;
-				WanderMale_90 player = car.GetComponent<WanderMale_90>();
-				car.GetComponent<Animation>().Stop ("Take 002");
-				car.GetComponent<Animation>().Play ("Take 001");
+				GameObject man = this.gameObject;
+				WanderMale_90 player = man.GetComponent<WanderMale_90>();
+				man.GetComponent<Animation>().Stop ("Take 002");
+				man.GetComponent<Animation>().Play ("Take 001");
 				GameObject obj = GameObject.Find ("forSound");
 				BGSound gm = obj.GetComponent<BGSound>();
 				gm.manvoiceoff();
