@@ -35,8 +35,8 @@ public class mode1girl : MonoBehaviour {
                         Wandergirl1 player = girl.GetComponent<Wandergirl1>();
                         girl.GetComponent<Animation>().Play("Take 002");
                         GameObject soundGameObject = GameObject.Find("forSound");
-                        BGSound script = soundGameObject.GetComponent<BGSound>();
-                        script.girlvoiceon();
+                        BGSound mySound = soundGameObject.GetComponent<BGSound>();
+                        mySound.girlvoiceon();
                         girl.GetComponent<Animation>().Stop("Take 001");
                         player.speed = 1.1f;
                     }
@@ -62,8 +62,8 @@ public class mode1girl : MonoBehaviour {
                 girl.GetComponent<Animation>().Stop("Take 002");
                 girl.GetComponent<Animation>().Play("Take 001");
                 GameObject soundGameObject = GameObject.Find("forSound");
-                BGSound script = soundGameObject.GetComponent<BGSound>();
-                script.girlvoiceoff();
+                BGSound mySound = soundGameObject.GetComponent<BGSound>();
+                mySound.girlvoiceoff();
                 player.speed = 0.3f;
                 transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;

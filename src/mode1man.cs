@@ -35,8 +35,8 @@ public class mode1man : MonoBehaviour {
                         WanderMale1 player = man.GetComponent<WanderMale1>();
                         man.GetComponent<Animation>().Play("Take 002");
                         GameObject soundGameObject = GameObject.Find("forSound");
-                        BGSound script = soundGameObject.GetComponent<BGSound>();
-                        script.manvoiceon();
+                        BGSound mySound = soundGameObject.GetComponent<BGSound>();
+                        mySound.manvoiceon();
                         man.GetComponent<Animation>().Stop("Take 001");
                         player.speed = 1.1f;
                     }
@@ -62,8 +62,8 @@ public class mode1man : MonoBehaviour {
                 man.GetComponent<Animation>().Stop("Take 002");
                 man.GetComponent<Animation>().Play("Take 001");
                 GameObject soundGameObject = GameObject.Find("forSound");
-                BGSound script = soundGameObject.GetComponent<BGSound>();
-                script.manvoiceoff();
+                BGSound mySound = soundGameObject.GetComponent<BGSound>();
+                mySound.manvoiceoff();
                 player.speed = 0.3f;
                 transform.rotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
                 GasOn = false;
