@@ -64,10 +64,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 		ShowInterstitialVideo ();
 	}
-	IEnumerator DisplatIntersial(){
+	IEnumerator DisplayInterstitial(){
 		yield return new WaitForSeconds(2.0f);
 	}
-	IEnumerator DisplatIntersialVideo(){
+	IEnumerator DisplayInterstitialVideo(){
 		yield return new WaitForSeconds(2.0f);
 	}
 	private void RequestInterstitialVideo()
@@ -166,10 +166,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 			interstitial.Destroy();
 			this.RequestInterstitial();
 		}
-		StartCoroutine (addIntertioal ());
+		StartCoroutine (ShowInterstitialAfterDelay ());
     }
 
-	IEnumerator addIntertioal()
+	IEnumerator ShowInterstitialAfterDelay()
 	{
 		yield return new WaitForSeconds (1.5f);
 		if (interstitial.IsLoaded())
@@ -187,10 +187,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 			interstitialVideo.Destroy();
 			this.RequestInterstitialVideo();
 		}
-		StartCoroutine (addIntertioalVideo ());
+		StartCoroutine (ShowInterstitialVideoAfterDelay ());
 	}
 
-	IEnumerator addIntertioalVideo()
+	IEnumerator ShowInterstitialVideoAfterDelay()
 	{
 		yield return new WaitForSeconds (1.5f);
 		if (interstitialVideo.IsLoaded())
