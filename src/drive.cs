@@ -41,9 +41,7 @@ public class drive : MonoBehaviour {
         main.enabled = true;
         Gameover.enabled = false;
         pause.enabled = false;
-        GameObject forSoun = GameObject.Find("forSound");
-        BGSound MyBaGSound = forSoun.GetComponent<BGSound>();
-        MyBaGSound.playAreaPlay();
+        MyBGSound.playAreaPlay();
         // Reset needed because game over and pause leave timeScale at 0, and reloading the scene
         // does not restore it.
         Time.timeScale = 1.0f;

@@ -22,18 +22,17 @@ public class splas : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		GameObject gomoadd = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript go = gomoadd.GetComponent<GoogleMobileAdsDemoScript>();
-		go.showB ();
+		GameObject forAdd = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+		admob.showB ();
 
-		GameObject gomoadd2 = GameObject.Find("forSound");
+		GameObject forSound = GameObject.Find("forSound");
 		
-		BGSound _go2 = gomoadd2.GetComponent<BGSound>();
+		BGSound mySound = forSound.GetComponent<BGSound>();
 		
-		_go2.playAreaStop();
+		mySound.playAreaStop();
 
-		GameObject asd = GameObject.Find ("forSound");
-		SoundObject = asd.GetComponent<BGSound> ();
+		SoundObject = forSound.GetComponent<BGSound> ();
 
 		// An unset key reads as 0, so the first launch seeds both music and sound to on and sets
 		// this flag so later launches keep the saved choice.
@@ -99,9 +98,9 @@ public class splas : MonoBehaviour {
 	public void moregames ()
 	{
 
-		GameObject gomoadd = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript go = gomoadd.GetComponent<GoogleMobileAdsDemoScript>();
-		go.MoreGamesLink ();
+		GameObject forAdd = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+		admob.MoreGamesLink ();
 
 
 	}
@@ -114,9 +113,9 @@ public class splas : MonoBehaviour {
 
 	public void rateus ()
 	{
-		GameObject gomoadd = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript go = gomoadd.GetComponent<GoogleMobileAdsDemoScript>();
-		go.RateUsLink ();
+		GameObject forAdd = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
+		admob.RateUsLink ();
 	
 
 	}
@@ -147,12 +146,12 @@ public class splas : MonoBehaviour {
 	public void exit ()
 	{
 
-		GameObject gomoadd = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript go = gomoadd.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject forAdd = GameObject.Find ("forAdd");
+		GoogleMobileAdsDemoScript admob = forAdd.GetComponent<GoogleMobileAdsDemoScript>();
 		
 		// Quit follows straight after showing the interstitial, so the ad may not stay on screen
 		// before the app closes.
-		go.showI ();
+		admob.showI ();
 		Application.Quit ();
 
 	}
