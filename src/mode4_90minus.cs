@@ -23,7 +23,7 @@ public class mode4_90minus : MonoBehaviour {
     }
     void Update() {
         GameObject maincam = GameObject.Find("Main Camera");
-        drive x = maincam.GetComponent<drive>();
+        drive driveScript = maincam.GetComponent<drive>();
         generatetraffic();
         foreach (Touch touch in Input.touches) {
             // p acts as a latch: while 0 a tap can launch the bus, and it stays 1 until
@@ -38,13 +38,13 @@ public class mode4_90minus : MonoBehaviour {
                     GasOn = true;
                     dhuvado.Play();
                     p = 1;
-                    // x.no counts launches and is shown in aaa below every frame.
-                    x.no = x.no + 1;
+                    // driveScript.no counts launches and is shown in aaa below every frame.
+                    driveScript.no = driveScript.no + 1;
                 }
             }
         }
 
-        x.aaa.text = x.no.ToString();
+        driveScript.aaa.text = driveScript.no.ToString();
 
         MySpeed = rb.velocity.magnitude;
 
@@ -69,16 +69,16 @@ public class mode4_90minus : MonoBehaviour {
     IEnumerator cubee()
     {
         yield return new WaitForSeconds(2f);
-        GameObject a = GameObject.Find("Cube2");
-        a.transform.GetComponent<Collider>().isTrigger = true;
+        GameObject cube = GameObject.Find("Cube2");
+        cube.transform.GetComponent<Collider>().isTrigger = true;
         StopCoroutine(cubee2());
 
     }
     IEnumerator cubee2()
     {
         yield return new WaitForSeconds(0f);
-        GameObject a = GameObject.Find("Cube2");
-        a.transform.GetComponent<Collider>().isTrigger = false;
+        GameObject cube = GameObject.Find("Cube2");
+        cube.transform.GetComponent<Collider>().isTrigger = false;
         StopCoroutine(cubee());
     }
     void generatetraffic()
@@ -129,25 +129,25 @@ public class mode4_90minus : MonoBehaviour {
         if (inBox == true)
         {
             GameObject maincam = GameObject.Find("Main Camera");
-            drive scd = maincam.GetComponent<drive>();
-            timer i = maincam.GetComponent<timer>();
+            drive driveScript = maincam.GetComponent<drive>();
+            timer scoretimer = maincam.GetComponent<timer>();
             if (col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4car180" || col.gameObject.tag == "m4car2180" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90")
             {
-                scd.main.enabled = false;
-                scd.Gameover.enabled = true;
+                driveScript.main.enabled = false;
+                driveScript.Gameover.enabled = true;
                 // Score is seconds survived times 100, e.g. 37 seconds gives 3700.
-                int totl = i.a * 100;
-                scd.yourscore.text = totl.ToString();
+                int total = scoretimer.a * 100;
+                driveScript.yourscore.text = total.ToString();
                 float HighScore;
                 HighScore = PlayerPrefs.GetFloat("highScore");
                 // The stored value is only replaced when the new score is higher; a missing key
                 // reads as 0.
-                if (HighScore < totl)
+                if (HighScore < total)
                 {
-                    PlayerPrefs.SetFloat("highScore", totl);
+                    PlayerPrefs.SetFloat("highScore", total);
                 }
                 float displayHighScore = PlayerPrefs.GetFloat("highScore");
-                scd.highscore.text = displayHighScore.ToString("0");
+                driveScript.highscore.text = displayHighScore.ToString("0");
                 // Freezing time also stops the timer coroutine, so the score cannot keep rising.
                 Time.timeScale = 0f;
             }
