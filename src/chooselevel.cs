@@ -80,8 +80,8 @@ public class chooselevel : MonoBehaviour {
 	
 	public void back(){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
-		da.showI();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		admob.showI();
 		Application.LoadLevel ("splash");
 	}
 

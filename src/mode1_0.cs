@@ -136,9 +136,9 @@ public class mode1_0 : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// The interstitial is requested on every collision, even ones that do not end the round.
-		da.showI();
+		admob.showI();
 		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();

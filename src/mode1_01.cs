@@ -120,9 +120,9 @@ public class mode1_01 : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// The ad is shown before the inBox check, on any contact.
-		da.showI();
+		admob.showI();
 		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();

@@ -113,9 +113,9 @@ public class mode1_180 : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// The interstitial is requested for any contact.
-		da.showI();
+		admob.showI();
 		// Only contacts inside the "box2" zone can end the round.
 		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");

@@ -126,9 +126,9 @@ public class mode1_90 : MonoBehaviour {
 
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		// Requested on every contact, whether or not the round ends.
-		da.showI();
+		admob.showI();
 		if(inBox){
 			GameObject m = GameObject.Find ("Main Camera");
 			drive kil = m.GetComponent<drive>();

@@ -81,8 +81,8 @@ public class mode4girl : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision col){
 		GameObject addobj = GameObject.Find ("forAdd");
-		GoogleMobileAdsDemoScript da = addobj.GetComponent<GoogleMobileAdsDemoScript>();
-		da.showI();
+		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
+		admob.showI();
 		GameObject m = GameObject.Find ("Main Camera");
 		drive kil = m.GetComponent<drive>();
 		timer s = m.GetComponent<timer>();
