@@ -95,8 +95,7 @@ public class mode1man : MonoBehaviour {
             driveScript.killman.enabled = true;
             // Score is the timer count times 100, so 7 shows as 700.
             int score = scoretimer.a * 100;
-            Text yourscore = driveScript.manyourscore;
-            yourscore.text = score.ToString();
+            driveScript.manyourscore.text = score.ToString();
 
             // GetFloat gives 0 when nothing is saved, so the first positive score is stored. A tie
             // keeps the old value.
