@@ -25,8 +25,8 @@ public class mode1_0 : MonoBehaviour {
 		
 	}
 	void Update () {
-		GameObject m = GameObject.Find ("Main Camera");
-		drive driveScript = m.GetComponent<drive>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
 		generatetraffic ();
 		
 		
@@ -140,25 +140,24 @@ public class mode1_0 : MonoBehaviour {
 		// The interstitial is requested on every collision, even ones that do not end the round.
 		admob.showI();
 		if(inBox){
-			GameObject m = GameObject.Find ("Main Camera");
-			drive kil = m.GetComponent<drive>();
-			timer s = m.GetComponent<timer>();
+			GameObject maincam = GameObject.Find ("Main Camera");
+			drive driveScript = maincam.GetComponent<drive>();
+			timer scoretimer = maincam.GetComponent<timer>();
 			
 			// Only these lane tags end the round; a hit from another tag is ignored.
 			if(col.gameObject.tag == "left1" || col.gameObject.tag == "forward1" || col.gameObject.tag == "forward2" || col.gameObject.tag == "right1" ||col.gameObject.tag == "right2"  || col.gameObject.tag == "left2" || col.gameObject.tag == "Enemy2"){
-				kil.main.enabled = false;
-				kil.Gameover.enabled = true;
-				// The score is s.a times 100.
-				int yourscore = s.a*100;
-				Text yourscore1 = kil.yourscore;
-				yourscore1.text = yourscore.ToString();
+				driveScript.main.enabled = false;
+				driveScript.Gameover.enabled = true;
+				// The score is scoretimer.a times 100.
+				int yourscore = scoretimer.a*100;
+				driveScript.yourscore.text = yourscore.ToString();
 				float highscore = PlayerPrefs.GetFloat("highScore");
 				if(highscore< yourscore)
 				{
 					PlayerPrefs.SetFloat("highScore", yourscore);
 				}
 				float highscore1 = PlayerPrefs.GetFloat("highScore");
-				kil.highscore.text = highscore1.ToString("0");
+				driveScript.highscore.text = highscore1.ToString("0");
 				
 				
 				Time.timeScale = 0;

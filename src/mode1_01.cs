@@ -23,8 +23,8 @@ public class mode1_01 : MonoBehaviour {
 		dhuvado.Stop ();
 	}
 	void Update () {
-		GameObject m = GameObject.Find ("Main Camera");
-		drive driveScript = m.GetComponent<drive>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
 		generatetraffic ();
 		foreach (Touch touch in Input.touches) {
 			
@@ -124,17 +124,16 @@ public class mode1_01 : MonoBehaviour {
 		// The ad is shown before the inBox check, on any contact.
 		admob.showI();
 		if(inBox){
-			GameObject m = GameObject.Find ("Main Camera");
-			drive kil = m.GetComponent<drive>();
-			timer s = m.GetComponent<timer>();
+			GameObject maincam = GameObject.Find ("Main Camera");
+			drive driveScript = maincam.GetComponent<drive>();
+			timer scoretimer = maincam.GetComponent<timer>();
 			
 			if(col.gameObject.tag == "left1" || col.gameObject.tag == "forward1" || col.gameObject.tag == "forward2" || col.gameObject.tag == "right1" ||col.gameObject.tag == "right2"  || col.gameObject.tag == "left2" || col.gameObject.tag == "Enemy1"){
-				kil.main.enabled = false;
-				kil.Gameover.enabled = true;
-				// The displayed score is s.a times 100.
-				int yourscore = s.a*100;
-				Text yourscore1 = kil.yourscore;
-				yourscore1.text = yourscore.ToString();
+				driveScript.main.enabled = false;
+				driveScript.Gameover.enabled = true;
+				// The displayed score is scoretimer.a times 100.
+				int yourscore = scoretimer.a*100;
+				driveScript.yourscore.text = yourscore.ToString();
 				// 0 if no best score is saved yet.
 				float highscore = PlayerPrefs.GetFloat("highScore");
 				if(highscore< yourscore)
@@ -142,7 +141,7 @@ public class mode1_01 : MonoBehaviour {
 					PlayerPrefs.SetFloat("highScore", yourscore);
 				}
 				float highscore1 = PlayerPrefs.GetFloat("highScore");
-				kil.highscore.text = highscore1.ToString("0");
+				driveScript.highscore.text = highscore1.ToString("0");
 				
 				
 				// Time.timeScale 0 freezes the round.

@@ -26,8 +26,8 @@ public class mode1_90 : MonoBehaviour {
 		StartCoroutine(carspeed ());
 	}
 	void Update () {
-		GameObject m = GameObject.Find ("Main Camera");
-		drive driveScript = m.GetComponent<drive>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
 		generatetraffic ();
 		foreach (Touch touch in Input.touches) {
 			
@@ -130,25 +130,24 @@ public class mode1_90 : MonoBehaviour {
 		// Requested on every contact, whether or not the round ends.
 		admob.showI();
 		if(inBox){
-			GameObject m = GameObject.Find ("Main Camera");
-			drive kil = m.GetComponent<drive>();
-			timer s = m.GetComponent<timer>();
+			GameObject maincam = GameObject.Find ("Main Camera");
+			drive driveScript = maincam.GetComponent<drive>();
+			timer scoretimer = maincam.GetComponent<timer>();
 			
 			// "left2" is absent here while "amb2" is included; only the listed tags end the round.
 			if(col.gameObject.tag == "Enemy1" || col.gameObject.tag == "forward1" || col.gameObject.tag == "forward2" || col.gameObject.tag == "right1" ||col.gameObject.tag == "Enemy2" || col.gameObject.tag == "right2"  || col.gameObject.tag == "amb2"){
-				kil.main.enabled = false;
-				kil.Gameover.enabled = true;
-				// The score is s.a times 100.
-				int yourscore = s.a*100;
-				Text yourscore1 = kil.yourscore;
-				yourscore1.text = yourscore.ToString();
+				driveScript.main.enabled = false;
+				driveScript.Gameover.enabled = true;
+				// The score is scoretimer.a times 100.
+				int yourscore = scoretimer.a*100;
+				driveScript.yourscore.text = yourscore.ToString();
 				float highscore = PlayerPrefs.GetFloat("highScore");
 				if(highscore< yourscore)
 				{
 					PlayerPrefs.SetFloat("highScore", yourscore);
 				}
 				float highscore1 = PlayerPrefs.GetFloat("highScore");
-				kil.highscore.text = highscore1.ToString("0");
+				driveScript.highscore.text = highscore1.ToString("0");
 				
 				
 				// Time.timeScale 0 freezes the round.

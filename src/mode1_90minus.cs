@@ -24,8 +24,8 @@ public class mode1_90minus : MonoBehaviour {
 		
 	}
 	void Update () {
-		GameObject m = GameObject.Find ("Main Camera");
-		drive driveScript = m.GetComponent<drive>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
 		generatetraffic ();
 		
 		
@@ -132,17 +132,16 @@ public class mode1_90minus : MonoBehaviour {
 		// Shown on every collision, before the zone check.
 		admob.showI();
 		if(inBox){
-			GameObject m = GameObject.Find ("Main Camera");
-			drive kil = m.GetComponent<drive>();
-			timer s = m.GetComponent<timer>();
+			GameObject maincam = GameObject.Find ("Main Camera");
+			drive driveScript = maincam.GetComponent<drive>();
+			timer scoretimer = maincam.GetComponent<timer>();
 			
 			if(col.gameObject.tag == "Enemy1" || col.gameObject.tag == "left1" || col.gameObject.tag == "forward1" || col.gameObject.tag == "forward2" ||col.gameObject.tag == "Enemy2" || col.gameObject.tag == "left2"  || col.gameObject.tag == "right2"){
-				kil.main.enabled = false;
-				kil.Gameover.enabled = true;
-				// The score is s.a times 100.
-				int yourscore = s.a*100;
-				Text yourscore1 = kil.yourscore;
-				yourscore1.text = yourscore.ToString();
+				driveScript.main.enabled = false;
+				driveScript.Gameover.enabled = true;
+				// The score is scoretimer.a times 100.
+				int yourscore = scoretimer.a*100;
+				driveScript.yourscore.text = yourscore.ToString();
 				// Reads 0 when no best score has been saved.
 				float highscore = PlayerPrefs.GetFloat("highScore");
 				if(highscore< yourscore)
@@ -150,7 +149,7 @@ public class mode1_90minus : MonoBehaviour {
 					PlayerPrefs.SetFloat("highScore", yourscore);
 				}
 				float highscore1 = PlayerPrefs.GetFloat("highScore");
-				kil.highscore.text = highscore1.ToString("0");
+				driveScript.highscore.text = highscore1.ToString("0");
 				
 				
 				// Time.timeScale 0 stops the game behind the game-over panel.

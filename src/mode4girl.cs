@@ -83,18 +83,17 @@ public class mode4girl : MonoBehaviour {
 		GameObject addobj = GameObject.Find ("forAdd");
 		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		admob.showI();
-		GameObject m = GameObject.Find ("Main Camera");
-		drive kil = m.GetComponent<drive>();
-		timer s = m.GetComponent<timer>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
+		timer scoretimer = maincam.GetComponent<timer>();
 		
 		if(col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4car180" || col.gameObject.tag == "m4bus" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90"){
 			
-			kil.main.enabled = false;
-			kil.killman.enabled = true;
-			// Score is s.a times 100, so an a of 7 shows 700.
-			int yourscore = s.a*100;
-			Text yourscore2 = kil.manyourscore;
-			yourscore2.text = yourscore.ToString();
+			driveScript.main.enabled = false;
+			driveScript.killman.enabled = true;
+			// Score is scoretimer.a times 100, so an a of 7 shows 700.
+			int yourscore = scoretimer.a*100;
+			driveScript.manyourscore.text = yourscore.ToString();
 			// GetFloat returns 0 for an unset key, so the first positive score becomes the best.
 			float highscore2 = PlayerPrefs.GetFloat("highScore");
 			if(highscore2< yourscore)
@@ -102,7 +101,7 @@ public class mode4girl : MonoBehaviour {
 				PlayerPrefs.SetFloat("highScore", yourscore);
 			}
 			float highscore1 = PlayerPrefs.GetFloat("highScore");
-			kil.manhighscore.text = highscore1.ToString("0");
+			driveScript.manhighscore.text = highscore1.ToString("0");
 			
 			
 			// Freezes physics and scaled time so the round stops behind the game-over panel.

@@ -79,18 +79,17 @@ public class mode4man : MonoBehaviour {
 		GameObject addobj = GameObject.Find ("forAdd");
 		GoogleMobileAdsDemoScript admob = addobj.GetComponent<GoogleMobileAdsDemoScript>();
 		admob.showI();
-		GameObject m = GameObject.Find ("Main Camera");
-		drive kil = m.GetComponent<drive>();
-		timer s = m.GetComponent<timer>();
+		GameObject maincam = GameObject.Find ("Main Camera");
+		drive driveScript = maincam.GetComponent<drive>();
+		timer scoretimer = maincam.GetComponent<timer>();
 		
 		if(col.gameObject.tag == "m4car90" || col.gameObject.tag == "m4car180" || col.gameObject.tag == "m4bus" || col.gameObject.tag == "m4car0" || col.gameObject.tag == "m4car_90"){
 			
-			kil.main.enabled = false;
-			kil.killman.enabled = true;
-			// The displayed score is s.a scaled by 100.
-			int yourscore = s.a*100;
-			Text yourscore2 = kil.manyourscore;
-			yourscore2.text = yourscore.ToString();
+			driveScript.main.enabled = false;
+			driveScript.killman.enabled = true;
+			// The displayed score is scoretimer.a scaled by 100.
+			int yourscore = scoretimer.a*100;
+			driveScript.manyourscore.text = yourscore.ToString();
 			float highscore2 = PlayerPrefs.GetFloat("highScore");
 			// The best score is written only when beaten, then read back so the label shows the
 			// stored value.
@@ -99,7 +98,7 @@ public class mode4man : MonoBehaviour {
 				PlayerPrefs.SetFloat("highScore", yourscore);
 			}
 			float highscore1 = PlayerPrefs.GetFloat("highScore");
-			kil.manhighscore.text = highscore1.ToString("0");
+			driveScript.manhighscore.text = highscore1.ToString("0");
 			
 			
 			// Time.timeScale 0 halts the round.
